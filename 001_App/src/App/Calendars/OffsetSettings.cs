@@ -1,0 +1,44 @@
+namespace App.Calendars;
+
+public class OffsetSettings : b.BaseSettings
+{
+    private int dayOffset;
+
+    public int DayOffset
+    {
+        get
+        {
+            return dayOffset;
+        }
+        set
+        {
+            dayOffset = value;
+        }
+    }
+
+    public OffsetSettings()
+    {
+        base.b = 2;
+    }
+
+    public override void ResetDefaults()
+    {
+        base.ResetDefaults();
+        // Defaults the shift to one day.
+        DayOffset = 1;
+    }
+
+    protected override void ReadFrom(c.StreamSource archivo)
+    {
+        base.ReadFrom(archivo);
+        // Reads the day offset right after the base fields, so it must stay in the same order as
+        // WriteTo appends it.
+        DayOffset = archivo.ReadInt32();
+    }
+
+    protected override void WriteTo(d.SettingsSnapshot comandos)
+    {
+        base.WriteTo(comandos);
+        comandos = d.SettingsSnapshot.A(comandos, DayOffset);
+    }
+}
