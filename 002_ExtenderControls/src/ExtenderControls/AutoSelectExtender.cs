@@ -19,7 +19,7 @@ namespace ExtenderControls
     /// "AutoSelect" enables highlighting for that control.
     /// </summary>
     [ProvideProperty("AutoSelect", typeof(Control))]
-    [LicenseProvider(typeof(b.ExtenderLicense))]
+    [LicenseProvider(typeof(Crypto.ComponentLicenseProvider))]
     [ToolboxBitmap(typeof(TextBox))]
     public sealed class AutoSelectExtender : System.ComponentModel.Component, IExtenderProvider
     {
@@ -99,8 +99,8 @@ namespace ExtenderControls
         /// </summary>
         public void SetAutoSelect(Control control, bool autoSelect)
         {
-            // Handlers are attached even when autoSelect is false; the handlers themselves never
-            // read this flag, so once set a control keeps selecting all.
+            // Handlers are attached even when autoSelect is false; the handlers read this flag,
+            // so a control set to false is left alone.
             autoSelects[control] = new ControlState(autoSelect);
 
             // Skipped at design time so the designer surface does not get the selection behaviour.
@@ -120,6 +120,9 @@ namespace ExtenderControls
 
         private void enter_TextBoxBase(object sender, System.EventArgs e)
         {
+            if( !GetAutoSelect((Control)sender) )
+                return;
+
             TextBoxBase textBoxBase=sender as TextBoxBase;
             if( textBoxBase!=null )
             {
@@ -150,6 +153,9 @@ namespace ExtenderControls
         /// </summary>
         private void mouseDown_TextBoxBase(object sender, MouseEventArgs e)
         {
+            if( !GetAutoSelect((Control)sender) )
+                return;
+
             TextBoxBase textBoxBase=sender as TextBoxBase;
             if( textBoxBase!=null )
             {

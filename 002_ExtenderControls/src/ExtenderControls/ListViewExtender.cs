@@ -15,7 +15,7 @@ namespace ExtenderControls
 	[ProvideProperty("SaveColumns", typeof(ListView))]
 	[ProvideProperty("SaveSort", typeof(ListView))]
 	[ProvideProperty("SecondarySort", typeof(ListView))]
-	[LicenseProvider(typeof(ExtenderLicense))]
+	[LicenseProvider(typeof(Crypto.ComponentLicenseProvider))]
 	public sealed class ListViewExtender : Component, IExtenderProvider
 	{
 		/// <summary>
@@ -257,8 +257,7 @@ namespace ExtenderControls
 			dictBListViewStates[control].AllowSelectAll = bValue;
 			if (!base.DesignMode)
 			{
-				// No -= before the +=, unlike the other setters, so each call with DesignMode off
-				// adds another KeyDown handler.
+				control.KeyDown -= new KeyEventHandler(ListView_KeyDown);
 				control.KeyDown += new KeyEventHandler(ListView_KeyDown);
 			}
 		}
@@ -634,7 +633,7 @@ namespace ExtenderControls
 			ListViewOptions options = dictBListViewStates[listView];
 			// Settings live under a subkey named after the control, so two lists with the same
 			// Name share the same values.
-			Microsoft.Win32.RegistryKey registryKey = SettingsRegistry.GetSettingsKey().CreateSubKey(listView.Name);
+			Microsoft.Win32.RegistryKey registryKey = Crypto.AppHost.RkSetting.CreateSubKey(listView.Name);
 			if (options.SaveColumns)
 			{
 				foreach (ColumnHeader columnHeader in listView.Columns)
@@ -664,13 +663,13 @@ namespace ExtenderControls
 		{
 			// A global gate can turn saving off, while loading in Settings_ParentChanged is not
 			// gated.
-			if (!SettingsRegistry.Gates.SaveEnabled)
+			if (!Crypto.AppHost.Preferences.SaveEnabled)
 			{
 				return;
 			}
 			ListView listView = sender as ListView;
 			ListViewOptions options = dictBListViewStates[listView];
-			Microsoft.Win32.RegistryKey registryKey = SettingsRegistry.GetSettingsKey().CreateSubKey(listView.Name);
+			Microsoft.Win32.RegistryKey registryKey = Crypto.AppHost.RkSetting.CreateSubKey(listView.Name);
 			if (options.SaveColumns)
 			{
 				foreach (ColumnHeader columnHeader in listView.Columns)

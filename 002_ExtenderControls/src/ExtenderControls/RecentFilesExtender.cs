@@ -8,7 +8,7 @@ namespace ExtenderControls
     /// <summary>
     /// Keeps a menu of recently used files and folders.
     /// </summary>
-    [LicenseProvider(typeof(b.ExtenderLicense))]
+    [LicenseProvider(typeof(Crypto.ComponentLicenseProvider))]
     [ToolboxBitmap(typeof(MenuStrip))]
     [ProvideProperty("AddRecentMenu", typeof(ToolStripMenuItem))]
     public class RecentFilesExtender : System.ComponentModel.Component, IExtenderProvider
@@ -24,7 +24,7 @@ namespace ExtenderControls
         private bool m_bVerifyPaths;
         private bool m_bAddFolders;
 
-        public event b.PathFoundHandler RecentItemClicked;
+        public event PathFoundHandler RecentItemClicked;
 
         public bool AddRecentMenu
         {
@@ -143,7 +143,7 @@ namespace ExtenderControls
 
             // Oldest entries fall off the end; with a maximum of 4 and 5 items, the last is
             // removed.
-            while (b.AppHost.Gates.MaxRecentFiles < items.Count)
+            while (Crypto.AppHost.Preferences.MaxRecentFiles < items.Count)
 			    items.RemoveAt(items.Count-1);
 
 			RenumberMenus();
@@ -219,7 +219,7 @@ namespace ExtenderControls
         public void TrimRecentItems()
         {
             ToolStripItemCollection items = mruContextMenu.Items;
-            while (b.AppHost.Gates.MaxRecentFiles < items.Count)
+            while (Crypto.AppHost.Preferences.MaxRecentFiles < items.Count)
                 items.RemoveAt(items.Count - 1);
         }
 
@@ -227,13 +227,13 @@ namespace ExtenderControls
         {
             // Values are named "0", "1", ... in order; reading stops at the first gap or at
             // MaxRecentFiles.
-            Microsoft.Win32.RegistryKey regKey = b.AppHost.GetSettingsKey().CreateSubKey(recentMenu.Name);
+            Microsoft.Win32.RegistryKey regKey = Crypto.AppHost.RkSetting.CreateSubKey(recentMenu.Name);
 
             string strFilename;
             int j = 0;
             while ((strFilename=(string)regKey.GetValue(j.ToString(
                 System.Globalization.CultureInfo.InvariantCulture))) != null
-                && j < b.AppHost.Gates.MaxRecentFiles)
+                && j < Crypto.AppHost.Preferences.MaxRecentFiles)
             {
                 ToolStripMenuItem tsmiNext = new ToolStripMenuItem();
                 tsmiNext.Tag = strFilename;
@@ -249,15 +249,15 @@ namespace ExtenderControls
 			}
 
 			// Trim the list whenever the settings are saved
-            b.AppHost.Gates.SettingsSaved += new b.SettingsSavedHandler(TrimRecentItems);
+            Crypto.AppHost.Preferences.SettingsSaved += new Crypto.SettingsSavedHandler(TrimRecentItems);
         }
 
         public void SaveRecentList()
         {
-            if (!b.AppHost.Gates.SaveRecent)
+            if (!Crypto.AppHost.Preferences.SaveRecent)
                 return;
 
-            Microsoft.Win32.RegistryKey regKey = b.AppHost.GetSettingsKey();
+            Microsoft.Win32.RegistryKey regKey = Crypto.AppHost.RkSetting;
             // The subkey is deleted and recreated so that entries from a longer earlier list do
             // not remain.
             regKey.DeleteSubKey(recentMenu.Name, false);
@@ -275,7 +275,7 @@ namespace ExtenderControls
             }
 
 			// Stop trimming the list
-            b.AppHost.Gates.SettingsSaved -= new b.SettingsSavedHandler(TrimRecentItems);
+            Crypto.AppHost.Preferences.SettingsSaved -= new Crypto.SettingsSavedHandler(TrimRecentItems);
 		}
         #endregion
 

@@ -16,7 +16,7 @@ namespace LicenseRegistration
 	{
         private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button bnBrowse;
-		private b.ControlStyler styler;
+		private Crypto.ControlStyler styler;
 		private System.Windows.Forms.Label lblTitle;
         private System.Windows.Forms.PictureBox picIcon;
         private System.Windows.Forms.Label lblCode;
@@ -43,7 +43,7 @@ namespace LicenseRegistration
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LicenseForm));
             this.bnBrowse = new System.Windows.Forms.Button();
-            this.styler = new b.ControlStyler(this.components);
+            this.styler = new Crypto.ControlStyler(this.components);
             this.lblTitle = new System.Windows.Forms.Label();
             this.picIcon = new System.Windows.Forms.PictureBox();
             this.lblCode = new System.Windows.Forms.Label();
@@ -81,7 +81,7 @@ namespace LicenseRegistration
             this.lblTitle.Size = new System.Drawing.Size(308, 24);
             this.lblTitle.TabIndex = 0;
             this.lblTitle.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-            this.styler.SetStyle(this.lblTitle, true);
+            this.styler.SetStyled(this.lblTitle, true);
             // 
             // picIcon
             // 
@@ -90,7 +90,7 @@ namespace LicenseRegistration
             this.picIcon.Size = new System.Drawing.Size(32, 32);
             this.picIcon.TabIndex = 25;
             this.picIcon.TabStop = false;
-            this.styler.SetStyle(this.picIcon, true);
+            this.styler.SetStyled(this.picIcon, true);
             // 
             // lblCode
             // 
@@ -103,7 +103,7 @@ namespace LicenseRegistration
             this.lblCode.Size = new System.Drawing.Size(129, 12);
             this.lblCode.TabIndex = 3;
             this.lblCode.Text = "&Enter your License code";
-            this.styler.SetStyle(this.lblCode, true);
+            this.styler.SetStyled(this.lblCode, true);
             // 
             // lblLicFound
             // 
@@ -115,7 +115,7 @@ namespace LicenseRegistration
             this.lblLicFound.Name = "lblLicFound";
             this.lblLicFound.Size = new System.Drawing.Size(208, 48);
             this.lblLicFound.TabIndex = 1;
-            this.styler.SetStyle(this.lblLicFound, true);
+            this.styler.SetStyled(this.lblLicFound, true);
             // 
             // txtCode
             // 
@@ -187,7 +187,7 @@ namespace LicenseRegistration
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Register ";
-            this.styler.SetStyle(this, true);
+            this.styler.SetStyled(this, true);
             ((System.ComponentModel.ISupportInitialize)(this.picIcon)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -221,7 +221,7 @@ namespace LicenseRegistration
 
             // The label only reports whether the licence file exists at its expected path; the
             // file's contents are not checked here.
-            if (File.Exists(b.AppHost.License.FilePath))
+            if (File.Exists(Crypto.AppHost.Helper.FilePath))
 			{
                 lblLicFound.Text = TelbeNia.Properties.Resources.LicenseFoundText();
 			}
@@ -231,14 +231,14 @@ namespace LicenseRegistration
 			}			
             // A missing RegCode value yields the empty default, so the box starts blank on first
             // run.
-            txtCode.Text=(string)b.AppHost.GetRootKey().GetValue("RegCode","");
+            txtCode.Text=(string)Crypto.AppHost.AppRegistryKey.GetValue("RegCode","");
 		}
 
 		private void bnBrowse_Click(System.Object sender,System.EventArgs e)
 		{
             // The first filter entry matches only the product's own licence file name, the second
             // any .lic file.
-            openFileDialog1.Filter = Application.ProductName + " License file|" + b.AppHost.LicenseName + ".lic|License files|*.lic";
+            openFileDialog1.Filter = Application.ProductName + " License file|" + Crypto.AppHost.AppName + ".lic|License files|*.lic";
 			if(openFileDialog1.ShowDialog()== DialogResult.OK)
 			{
 				//Try exchanging the license
@@ -246,7 +246,7 @@ namespace LicenseRegistration
 				{
                     // Overwrites any existing licence file; the label is updated only if the copy
                     // succeeds, and failures are swallowed so the label keeps its old text.
-                    File.Copy(openFileDialog1.FileName, b.AppHost.License.FilePath, true);
+                    File.Copy(openFileDialog1.FileName, Crypto.AppHost.Helper.FilePath, true);
                     lblLicFound.Text = TelbeNia.Properties.Resources.LicenseFoundText();
 				}
 				catch(Exception){}
@@ -260,17 +260,17 @@ namespace LicenseRegistration
 		private void bnOK_Click(System.Object sender,System.EventArgs e)
 		{
 			//Save the new code
-            b.AppHost.GetRootKey().SetValue("RegCode", txtCode.Text);
+            Crypto.AppHost.AppRegistryKey.SetValue("RegCode", txtCode.Text);
 
 			//Try to apply the license
-            b.AppHost.License.Apply();
+            Crypto.AppHost.Helper.Apply();
 
             Close();
 		}
 
 		private void bnPurchase_Click(System.Object sender,System.EventArgs e)
 		{
-            b.AppHost.OpenLink(b.Links.Purchase);
+            Crypto.AppHost.OpenUrl(Crypto.TelbeNiaLinks.Purchase);
 		}
 
 	}

@@ -1,7 +1,7 @@
 namespace CharacterCodes {
 	using System;
 	using System.Windows.Forms;
-	public class CharacterCodeForm : A.b {
+	public class CharacterCodeForm : A.BaseForm {
 		#region Private members
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MenuStrip menuStrip1;
@@ -33,6 +33,224 @@ namespace CharacterCodes {
 		private Panel cursorPanel;
 		#endregion
 
+		#region Constructor
+		public CharacterCodeForm() : base(new ViewerSettings()) {
+			InitializeComponent();
+			EnsureInstance();
+			ConnectEvents();
+		}
+		#endregion
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent() {
+			this.components = new System.ComponentModel.Container();
+			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+			this.fileMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.fileReloadMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.fileToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this.fileExitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.modeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.modeNormalMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.modeToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this.modeBlindMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.modeBlackMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.fontMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.fontSelectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.fontToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this.fontSpecMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpUsageMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpLicenseMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this.helpAboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.cursorPanel = new System.Windows.Forms.Panel();
+			this.label1 = new System.Windows.Forms.Label();
+			this.codeTextBox = new System.Windows.Forms.TextBox();
+			this.charLabel = new System.Windows.Forms.Label();
+			this.charTextBox = new System.Windows.Forms.TextBox();
+			this.hexLabel = new System.Windows.Forms.Label();
+			this.hexTextBox = new System.Windows.Forms.TextBox();
+			this.menuStrip1.SuspendLayout();
+			this.cursorPanel.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// menuStrip1
+			// 
+			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.fileMenuItem,
+			this.modeMenuItem,
+			this.fontMenuItem,
+			this.helpMenuItem});
+			this.menuStrip1.Location = new System.Drawing.Point(0, 0);
+			this.menuStrip1.Name = "menuStrip1";
+			this.menuStrip1.Size = new System.Drawing.Size(284, 24);
+			this.menuStrip1.TabIndex = 0;
+			// 
+			// fileMenuItem
+			// 
+			this.fileMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.fileReloadMenuItem,
+			this.fileToolStripSeparator1,
+			this.fileExitMenuItem});
+			this.fileMenuItem.Name = "fileMenuItem";
+			this.fileMenuItem.Text = "&File";
+			// 
+			// fileReloadMenuItem
+			// 
+			this.fileReloadMenuItem.Name = "fileReloadMenuItem";
+			this.fileReloadMenuItem.Text = "&Reload";
+			this.fileReloadMenuItem.Click += new System.EventHandler(this.fileReloadMenuItem_Click);
+			// 
+			// fileExitMenuItem
+			// 
+			this.fileExitMenuItem.Name = "fileExitMenuItem";
+			this.fileExitMenuItem.Text = "E&xit";
+			// 
+			// modeMenuItem
+			// 
+			this.modeMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.modeNormalMenuItem,
+			this.modeToolStripSeparator1,
+			this.modeBlindMenuItem,
+			this.modeBlackMenuItem});
+			this.modeMenuItem.Name = "modeMenuItem";
+			this.modeMenuItem.Text = "&Mode";
+			// 
+			// modeNormalMenuItem
+			// 
+			this.modeNormalMenuItem.Name = "modeNormalMenuItem";
+			this.modeNormalMenuItem.Text = "&Normal";
+			// 
+			// modeBlindMenuItem
+			// 
+			this.modeBlindMenuItem.Name = "modeBlindMenuItem";
+			this.modeBlindMenuItem.Text = "B&lind";
+			// 
+			// modeBlackMenuItem
+			// 
+			this.modeBlackMenuItem.Name = "modeBlackMenuItem";
+			this.modeBlackMenuItem.Text = "&Black";
+			// 
+			// fontMenuItem
+			// 
+			this.fontMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.fontSelectMenuItem,
+			this.fontToolStripSeparator1,
+			this.fontSpecMenuItem});
+			this.fontMenuItem.Name = "fontMenuItem";
+			this.fontMenuItem.Text = "F&ont";
+			// 
+			// fontSelectMenuItem
+			// 
+			this.fontSelectMenuItem.Name = "fontSelectMenuItem";
+			this.fontSelectMenuItem.Text = "&Select...";
+			// 
+			// fontSpecMenuItem
+			// 
+			this.fontSpecMenuItem.Name = "fontSpecMenuItem";
+			this.fontSpecMenuItem.Text = "&Recent";
+			// 
+			// helpMenuItem
+			// 
+			this.helpMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.helpUsageMenuItem,
+			this.helpLicenseMenuItem,
+			this.helpToolStripSeparator1,
+			this.helpAboutMenuItem});
+			this.helpMenuItem.Name = "helpMenuItem";
+			this.helpMenuItem.Text = "&Help";
+			// 
+			// helpUsageMenuItem
+			// 
+			this.helpUsageMenuItem.Name = "helpUsageMenuItem";
+			this.helpUsageMenuItem.Text = "&Usage";
+			// 
+			// helpLicenseMenuItem
+			// 
+			this.helpLicenseMenuItem.Name = "helpLicenseMenuItem";
+			this.helpLicenseMenuItem.Text = "&License";
+			// 
+			// helpAboutMenuItem
+			// 
+			this.helpAboutMenuItem.Name = "helpAboutMenuItem";
+			this.helpAboutMenuItem.Text = "&About";
+			// 
+			// cursorPanel
+			// 
+			this.cursorPanel.Controls.Add(this.label1);
+			this.cursorPanel.Controls.Add(this.codeTextBox);
+			this.cursorPanel.Controls.Add(this.charLabel);
+			this.cursorPanel.Controls.Add(this.charTextBox);
+			this.cursorPanel.Controls.Add(this.hexLabel);
+			this.cursorPanel.Controls.Add(this.hexTextBox);
+			this.cursorPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.cursorPanel.Name = "cursorPanel";
+			this.cursorPanel.TabIndex = 1;
+			// 
+			// label1
+			// 
+			this.label1.AutoSize = true;
+			this.label1.Location = new System.Drawing.Point(12, 15);
+			this.label1.Name = "label1";
+			this.label1.Text = "&Character:";
+			// 
+			// codeTextBox
+			// 
+			this.codeTextBox.Location = new System.Drawing.Point(100, 12);
+			this.codeTextBox.Name = "codeTextBox";
+			this.codeTextBox.Size = new System.Drawing.Size(160, 20);
+			this.codeTextBox.TabIndex = 0;
+			this.codeTextBox.TextChanged += new System.EventHandler(this.CodeTextBoxTripleClick);
+			// 
+			// charLabel
+			// 
+			this.charLabel.AutoSize = true;
+			this.charLabel.Location = new System.Drawing.Point(12, 45);
+			this.charLabel.Name = "charLabel";
+			this.charLabel.Text = "&Decimal:";
+			// 
+			// charTextBox
+			// 
+			this.charTextBox.Location = new System.Drawing.Point(100, 42);
+			this.charTextBox.Name = "charTextBox";
+			this.charTextBox.ReadOnly = true;
+			this.charTextBox.Size = new System.Drawing.Size(160, 20);
+			this.charTextBox.TabIndex = 1;
+			// 
+			// hexLabel
+			// 
+			this.hexLabel.AutoSize = true;
+			this.hexLabel.Location = new System.Drawing.Point(12, 75);
+			this.hexLabel.Name = "hexLabel";
+			this.hexLabel.Text = "&Hex:";
+			// 
+			// hexTextBox
+			// 
+			this.hexTextBox.Location = new System.Drawing.Point(100, 72);
+			this.hexTextBox.Name = "hexTextBox";
+			this.hexTextBox.ReadOnly = true;
+			this.hexTextBox.Size = new System.Drawing.Size(160, 20);
+			this.hexTextBox.TabIndex = 2;
+			// 
+			// CharacterCodeForm
+			// 
+			this.ClientSize = new System.Drawing.Size(284, 134);
+			this.Controls.Add(this.cursorPanel);
+			this.Controls.Add(this.menuStrip1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+			this.MainMenuStrip = this.menuStrip1;
+			this.MaximizeBox = false;
+			this.Name = "CharacterCodeForm";
+			this.Text = "Character Codes";
+			this.menuStrip1.ResumeLayout(false);
+			this.menuStrip1.PerformLayout();
+			this.cursorPanel.ResumeLayout(false);
+			this.cursorPanel.PerformLayout();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+		#endregion
+
 		#region Form overrides
 		// Cleanup any resources being used.
 		protected override void Dispose(bool disposing) {
@@ -45,10 +263,10 @@ namespace CharacterCodes {
 
 		#region Event handlers
 		private void fileReloadMenuItem_Click(object sender, System.EventArgs e) {
-			global::b.f.A.b();
+			Crypto.AppHost.Preferences.Reload();
 		}
 		private void EnsureInstance() {
-			_ = global::b.f.A;
+			_ = Crypto.AppHost.Preferences;
 		}
 		private void ConnectEvents() {
 			fileReloadMenuItem.Click += base.b;

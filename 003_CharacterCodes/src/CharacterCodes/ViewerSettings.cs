@@ -1,5 +1,5 @@
 namespace CharacterCodes {
-	public class ViewerSettings : b.a {
+	public class ViewerSettings : Crypto.AppSettings {
 
 		public ViewerSettings() {
 			this.b = 2;
@@ -8,16 +8,16 @@ namespace CharacterCodes {
 		/// <summary>
 		/// Each override only defers to the base implementation.
 		/// </summary>
-		public override void Initialize() {
-			base.Initialize();
+		public override void ResetDefaults() {
+			base.ResetDefaults();
 		}
 
-		protected override void ApplyStyle(global::c.a style) {
-			base.ApplyStyle(style);
+		protected override void ReadFrom(global::c.StreamSource style) {
+			base.ReadFrom(style);
 		}
 
-		protected override void ApplyTheme(global::d.B theme) {
-			base.ApplyTheme(theme);
+		protected override void WriteTo(global::d.SettingsSnapshot theme) {
+			base.WriteTo(theme);
 		}
 
 	}

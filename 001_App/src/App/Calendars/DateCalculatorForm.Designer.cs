@@ -46,20 +46,267 @@ public class DateCalculatorForm : A.BaseForm
     private TableLayoutPanel thirdTableLayout;
     private TableLayoutPanel fourthTableLayout;
 
-    public override void LoadDocument(string estiloTemaTotal)
+    public DateCalculatorForm() : base(new OffsetSettings())
     {
-        base.LoadDocument(estiloTemaTotal);
+        InitializeComponent();
+        WireMenuHandlers();
+        daysUpDown.Value = (Crypto.AppHost.Preferences as OffsetSettings).DayOffset;
+        FormClosing += delegate { StoreDayOffset(); };
+    }
+
+    private void InitializeComponent()
+    {
+        components = new Container();
+        mainMenuStrip = new MenuStrip();
+        menuGroup1 = new ToolStripMenuItem();
+        commandItem1 = new ToolStripMenuItem();
+        separator1 = new ToolStripSeparator();
+        listMenuItem = new ToolStripMenuItem();
+        separator2 = new ToolStripSeparator();
+        commandItem2 = new ToolStripMenuItem();
+        menuGroup2 = new ToolStripMenuItem();
+        commandItem3 = new ToolStripMenuItem();
+        commandItem4 = new ToolStripMenuItem();
+        commandItem5 = new ToolStripMenuItem();
+        separator3 = new ToolStripSeparator();
+        commandItem6 = new ToolStripMenuItem();
+        menuGroup3 = new ToolStripMenuItem();
+        commandItem7 = new ToolStripMenuItem();
+        commandItem8 = new ToolStripMenuItem();
+        commandItem9 = new ToolStripMenuItem();
+        thirdLabel = new Label();
+        startCalendar = new MonthCalendar();
+        fourthLabel = new Label();
+        endCalendar = new MonthCalendar();
+        optionsGroupBox = new GroupBox();
+        firstLabel = new Label();
+        daysUpDown = new NumericUpDown();
+        secondLabel = new Label();
+        firstButton = new Button();
+        secondButton = new Button();
+        fifthLabel = new Label();
+        differenceTextBox = new TextBox();
+        mainMenuStrip.SuspendLayout();
+        optionsGroupBox.SuspendLayout();
+        ((ISupportInitialize)daysUpDown).BeginInit();
+        SuspendLayout();
+        // 
+        // mainMenuStrip
+        // 
+        mainMenuStrip.Items.AddRange(new ToolStripItem[] { menuGroup1, menuGroup2, menuGroup3 });
+        mainMenuStrip.Location = new System.Drawing.Point(0, 0);
+        mainMenuStrip.Name = "mainMenuStrip";
+        mainMenuStrip.Size = new System.Drawing.Size(424, 24);
+        mainMenuStrip.TabIndex = 0;
+        // 
+        // menuGroup1
+        // 
+        menuGroup1.DropDownItems.AddRange(new ToolStripItem[] { commandItem1, separator1, listMenuItem, separator2, commandItem2 });
+        menuGroup1.Name = "menuGroup1";
+        menuGroup1.Text = "&File";
+        // 
+        // commandItem1
+        // 
+        commandItem1.Name = "commandItem1";
+        commandItem1.Text = "&Reload";
+        commandItem1.Click += new EventHandler(OnSettingsCommand);
+        // 
+        // listMenuItem
+        // 
+        listMenuItem.Name = "listMenuItem";
+        listMenuItem.Text = "Recent &Documents";
+        // 
+        // commandItem2
+        // 
+        commandItem2.Name = "commandItem2";
+        commandItem2.Text = "E&xit";
+        // 
+        // menuGroup2
+        // 
+        menuGroup2.DropDownItems.AddRange(new ToolStripItem[] { commandItem3, commandItem4, commandItem5, separator3, commandItem6 });
+        menuGroup2.Name = "menuGroup2";
+        menuGroup2.Text = "&View";
+        // 
+        // commandItem3
+        // 
+        commandItem3.Name = "commandItem3";
+        commandItem3.Text = "&Normal";
+        // 
+        // commandItem4
+        // 
+        commandItem4.Name = "commandItem4";
+        commandItem4.Text = "&Black";
+        // 
+        // commandItem5
+        // 
+        commandItem5.Name = "commandItem5";
+        commandItem5.Text = "B&lind";
+        // 
+        // commandItem6
+        // 
+        commandItem6.Name = "commandItem6";
+        commandItem6.Text = "&Font...";
+        // 
+        // menuGroup3
+        // 
+        menuGroup3.DropDownItems.AddRange(new ToolStripItem[] { commandItem7, commandItem8, commandItem9 });
+        menuGroup3.Name = "menuGroup3";
+        menuGroup3.Text = "&Help";
+        // 
+        // commandItem7
+        // 
+        commandItem7.Name = "commandItem7";
+        commandItem7.Text = "&Usage";
+        // 
+        // commandItem8
+        // 
+        commandItem8.Name = "commandItem8";
+        commandItem8.Text = "&License";
+        // 
+        // commandItem9
+        // 
+        commandItem9.Name = "commandItem9";
+        commandItem9.Text = "&About";
+        // 
+        // thirdLabel
+        // 
+        thirdLabel.AutoSize = true;
+        thirdLabel.Location = new System.Drawing.Point(12, 32);
+        thirdLabel.Name = "thirdLabel";
+        thirdLabel.Text = "&Start date";
+        // 
+        // startCalendar
+        // 
+        startCalendar.Location = new System.Drawing.Point(12, 50);
+        startCalendar.MaxSelectionCount = 1;
+        startCalendar.Name = "startCalendar";
+        startCalendar.TabIndex = 1;
+        startCalendar.DateChanged += new DateRangeEventHandler(DateRangeChanged);
+        // 
+        // fourthLabel
+        // 
+        fourthLabel.AutoSize = true;
+        fourthLabel.Location = new System.Drawing.Point(220, 32);
+        fourthLabel.Name = "fourthLabel";
+        fourthLabel.Text = "&End date";
+        // 
+        // endCalendar
+        // 
+        endCalendar.Location = new System.Drawing.Point(220, 50);
+        endCalendar.MaxSelectionCount = 1;
+        endCalendar.Name = "endCalendar";
+        endCalendar.TabIndex = 2;
+        endCalendar.DateChanged += new DateRangeEventHandler(DateRangeChanged);
+        // 
+        // optionsGroupBox
+        // 
+        optionsGroupBox.Controls.Add(firstLabel);
+        optionsGroupBox.Controls.Add(daysUpDown);
+        optionsGroupBox.Controls.Add(secondLabel);
+        optionsGroupBox.Controls.Add(firstButton);
+        optionsGroupBox.Controls.Add(secondButton);
+        optionsGroupBox.Location = new System.Drawing.Point(12, 230);
+        optionsGroupBox.Name = "optionsGroupBox";
+        optionsGroupBox.Size = new System.Drawing.Size(400, 84);
+        optionsGroupBox.TabIndex = 3;
+        optionsGroupBox.TabStop = false;
+        optionsGroupBox.Text = "Shift";
+        // 
+        // firstLabel
+        // 
+        firstLabel.AutoSize = true;
+        firstLabel.Location = new System.Drawing.Point(10, 24);
+        firstLabel.Name = "firstLabel";
+        firstLabel.Text = "&Offset:";
+        // 
+        // daysUpDown
+        // 
+        daysUpDown.Location = new System.Drawing.Point(70, 22);
+        daysUpDown.Maximum = new decimal(100000);
+        daysUpDown.Name = "daysUpDown";
+        daysUpDown.Size = new System.Drawing.Size(80, 20);
+        daysUpDown.TabIndex = 0;
+        // 
+        // secondLabel
+        // 
+        secondLabel.AutoSize = true;
+        secondLabel.Location = new System.Drawing.Point(156, 24);
+        secondLabel.Name = "secondLabel";
+        secondLabel.Text = "days";
+        // 
+        // firstButton
+        // 
+        firstButton.Location = new System.Drawing.Point(10, 50);
+        firstButton.Name = "firstButton";
+        firstButton.Size = new System.Drawing.Size(185, 24);
+        firstButton.TabIndex = 1;
+        firstButton.Text = "End = start &+ offset";
+        firstButton.Click += new EventHandler(ShiftEndDate);
+        // 
+        // secondButton
+        // 
+        secondButton.Location = new System.Drawing.Point(205, 50);
+        secondButton.Name = "secondButton";
+        secondButton.Size = new System.Drawing.Size(185, 24);
+        secondButton.TabIndex = 2;
+        secondButton.Text = "Start = end &- offset";
+        secondButton.Click += new EventHandler(ShiftStartDate);
+        // 
+        // fifthLabel
+        // 
+        fifthLabel.AutoSize = true;
+        fifthLabel.Location = new System.Drawing.Point(12, 327);
+        fifthLabel.Name = "fifthLabel";
+        fifthLabel.Text = "Difference in days:";
+        // 
+        // differenceTextBox
+        // 
+        differenceTextBox.Location = new System.Drawing.Point(130, 324);
+        differenceTextBox.Name = "differenceTextBox";
+        differenceTextBox.ReadOnly = true;
+        differenceTextBox.Size = new System.Drawing.Size(100, 20);
+        differenceTextBox.TabIndex = 4;
+        differenceTextBox.Text = "0";
+        // 
+        // DateCalculatorForm
+        // 
+        ClientSize = new System.Drawing.Size(424, 356);
+        Controls.Add(mainMenuStrip);
+        Controls.Add(thirdLabel);
+        Controls.Add(startCalendar);
+        Controls.Add(fourthLabel);
+        Controls.Add(endCalendar);
+        Controls.Add(optionsGroupBox);
+        Controls.Add(fifthLabel);
+        Controls.Add(differenceTextBox);
+        FormBorderStyle = FormBorderStyle.FixedSingle;
+        MainMenuStrip = mainMenuStrip;
+        MaximizeBox = false;
+        Name = "DateCalculatorForm";
+        Text = "Date Calculator";
+        mainMenuStrip.ResumeLayout(false);
+        mainMenuStrip.PerformLayout();
+        optionsGroupBox.ResumeLayout(false);
+        optionsGroupBox.PerformLayout();
+        ((ISupportInitialize)daysUpDown).EndInit();
+        ResumeLayout(false);
+        PerformLayout();
+    }
+
+    public override void OpenDocument(string estiloTemaTotal)
+    {
+        base.OpenDocument(estiloTemaTotal);
         Activate();
     }
 
     private void OnSettingsCommand(object sender, EventArgs e)
     {
-        global::b.f.SharedSettings.b();
+        Crypto.AppHost.Preferences.Reload();
     }
 
     private void StoreDayOffset()
     {
-        OffsetSettings c2 = global::b.f.SharedSettings as OffsetSettings;
+        OffsetSettings c2 = Crypto.AppHost.Preferences as OffsetSettings;
         c2.DayOffset = (int)daysUpDown.Value;
     }
 

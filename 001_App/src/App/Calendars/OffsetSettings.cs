@@ -1,6 +1,6 @@
 namespace App.Calendars;
 
-public class OffsetSettings : b.BaseSettings
+public class OffsetSettings : Crypto.AppSettings
 {
     private int dayOffset;
 

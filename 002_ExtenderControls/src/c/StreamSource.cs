@@ -1,0 +1,18 @@
+using System.IO;
+
+namespace c {
+  /// <summary>
+  /// Reads back, in order, the values that a SettingsSnapshot stored.
+  /// </summary>
+  public class StreamSource {
+    private readonly BinaryReader reader;
+
+    public StreamSource(byte[] data) {
+      reader = new BinaryReader(new MemoryStream(data));
+    }
+
+    public int ReadInt32() {
+      return reader.ReadInt32();
+    }
+  }
+}

@@ -1,0 +1,19 @@
+using System.IO;
+
+namespace d {
+  /// <summary>
+  /// Collects, in order, the values of the settings to be stored.
+  /// </summary>
+  public class SettingsSnapshot {
+    private readonly MemoryStream stream = new MemoryStream();
+
+    public static SettingsSnapshot A(SettingsSnapshot snapshot, int value) {
+      new BinaryWriter(snapshot.stream).Write(value);
+      return snapshot;
+    }
+
+    public byte[] ToArray() {
+      return stream.ToArray();
+    }
+  }
+}
