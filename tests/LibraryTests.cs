@@ -144,7 +144,8 @@ namespace Tests
             AddRow(list, "b", "1 XB", DateTime.Today);
             form.Controls.Add(list);
             form.Show();
-            Assert.ThrowsAny<Exception>(() => Reach.Call(list, "OnColumnClick", new ColumnClickEventArgs(1)));
+            Exception error = Assert.ThrowsAny<Exception>(() => Reach.Call(list, "OnColumnClick", new ColumnClickEventArgs(1)));
+            Assert.IsType<ArgumentException>(error.GetBaseException());
         }
 
         [Fact]
