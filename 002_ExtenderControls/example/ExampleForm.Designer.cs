@@ -140,7 +140,7 @@ namespace ExtenderExample
             // recentFilesExtender
             // 
             this.recentFilesExtender.AddRecentMenu = true;
-            this.recentFilesExtender.RecentItemClicked += new ExtenderControls.PathFoundHandler(this.RecentItemClicked);
+            this.recentFilesExtender.RecentItemClicked += new ExtenderControls.PathFoundHandler(this.AddPath);
             // 
             // ExampleForm
             // 

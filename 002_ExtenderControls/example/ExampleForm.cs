@@ -44,11 +44,6 @@ namespace ExtenderExample
             recentFilesExtender.AddRecentFile(path);
         }
 
-        private void RecentItemClicked(object sender, string path)
-        {
-            AddPath(sender, path);
-        }
-
         private void ExampleForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             recentFilesExtender.SaveRecentList();
