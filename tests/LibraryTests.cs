@@ -84,16 +84,20 @@ namespace Tests
         }
 
         [Fact]
-        public void AutoDropDownDropsTheListOnDown()
+        public void AutoDropDownDropsTheListOnDownOnlyWhileSet()
         {
             ComboBox combo = new ComboBox();
             combo.Items.AddRange(new object[] { "one", "two" });
             form.Controls.Add(combo);
-            new AutoDropDownExtender().SetAutoDropDown(combo, true);
+            AutoDropDownExtender extender = new AutoDropDownExtender();
+            extender.SetAutoDropDown(combo, true);
             form.Show();
             Reach.Call(combo, "OnKeyDown", new KeyEventArgs(Keys.Down));
             Assert.True(combo.DroppedDown);
             combo.DroppedDown = false;
+            extender.SetAutoDropDown(combo, false);
+            Reach.Call(combo, "OnKeyDown", new KeyEventArgs(Keys.Down));
+            Assert.False(combo.DroppedDown);
         }
 
         [Fact]
@@ -149,7 +153,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CtrlASelectsEveryItemButNotWithShift()
+        public void CtrlASelectsEveryItemButNotWithShiftOrWhenNotAllowed()
         {
             ListViewExtender extender = new ListViewExtender();
             ListView list = new ListView();
@@ -166,6 +170,11 @@ namespace Tests
             Reach.Call(list, "OnKeyDown", plain);
             Assert.Equal(2, list.SelectedItems.Count);
             Assert.True(plain.Handled);
+
+            list.SelectedItems.Clear();
+            extender.SetAllowSelectAll(list, false);
+            Reach.Call(list, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
+            Assert.Equal(0, list.SelectedItems.Count);
         }
 
         [Fact]
@@ -343,6 +352,8 @@ namespace Tests
             {
                 Assert.Equal(unicode.GetString(SHA256.Create().ComputeHash(unicode.GetBytes("text"))), signer.HashSha256("text"));
                 Assert.NotEqual(signer.HashMd5("text"), signer.HashMd5("other"));
+                Assert.Equal(SHA256.Create().ComputeHash(unicode.GetBytes("pass")),
+                    signer.HashSha256("pass").SelectMany(BitConverter.GetBytes).ToArray());
 
                 byte[] cipher = signer.AesEncrypt("secret", "pass");
                 Assert.Equal("secret", signer.AesDecrypt(cipher, "pass"));

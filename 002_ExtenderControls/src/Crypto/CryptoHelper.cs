@@ -144,7 +144,9 @@ namespace Crypto {
 
     private string ComputeHash(string text) {
       byte[] res = hash.ComputeHash(ue.GetBytes(text));
-      return ue.GetString(res);
+      char[] chars = new char[res.Length / 2];
+      Buffer.BlockCopy(res, 0, chars, 0, res.Length);
+      return new string(chars);
     }
     #endregion
 
@@ -210,7 +212,10 @@ namespace Crypto {
             using (CryptoStream cs = new CryptoStream(ms, ct, 
                 CryptoStreamMode.Read)) {
               byte[] plain = new byte[data.Length];
-              int plainLength = cs.Read(plain, 0, plain.Length);
+              int plainLength = 0, read;
+              while ((read = cs.Read(plain, plainLength, plain.Length - plainLength)) > 0) {
+                plainLength += read;
+              }
               return ue.GetString(plain, 0, plainLength);
             }
           }

@@ -65,7 +65,9 @@ namespace ExtenderControls {
       Justification = "Event Handler")]
     private void ComboBox_KeyDown(object sender, KeyEventArgs e) {
       ComboBox cb = sender as ComboBox;
-      cb.DroppedDown = (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up);
+      if (GetAutoDropDown(cb) && (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)) {
+        cb.DroppedDown = true;
+      }
     }
     public bool CanExtend(object target) {
       return true;

@@ -266,7 +266,7 @@ namespace ExtenderControls
 		{
 			// Only plain Ctrl+A; with Shift or Alt also held, Modifiers differs and the key is
 			// left alone.
-			if (e.Modifiers == Keys.Control && e.KeyCode == Keys.A)
+			if (e.Modifiers == Keys.Control && e.KeyCode == Keys.A && GetAllowSelectAll((ListView)sender))
 			{
 				ListView listView = sender as ListView;
 				foreach (ListViewItem listViewItem in listView.Items)

@@ -255,7 +255,10 @@ namespace ExtenderControls
         public void SaveRecentList()
         {
             if (!Crypto.AppHost.Preferences.SaveRecent)
+            {
+                Crypto.AppHost.Preferences.SettingsSaved -= new Crypto.SettingsSavedHandler(TrimRecentItems);
                 return;
+            }
 
             Microsoft.Win32.RegistryKey regKey = Crypto.AppHost.RkSetting;
             // The subkey is deleted and recreated so that entries from a longer earlier list do
@@ -273,6 +276,7 @@ namespace ExtenderControls
                 regKey.SetValue(j.ToString(System.Globalization.CultureInfo.InvariantCulture), mi.Tag);
                 j++;
             }
+            regKey.Close();
 
 			// Stop trimming the list
             Crypto.AppHost.Preferences.SettingsSaved -= new Crypto.SettingsSavedHandler(TrimRecentItems);
