@@ -254,11 +254,11 @@ namespace ExtenderControls
 
         public void SaveRecentList()
         {
+			// Stop trimming the list
+            Crypto.AppHost.Preferences.SettingsSaved -= new Crypto.SettingsSavedHandler(TrimRecentItems);
+
             if (!Crypto.AppHost.Preferences.SaveRecent)
-            {
-                Crypto.AppHost.Preferences.SettingsSaved -= new Crypto.SettingsSavedHandler(TrimRecentItems);
                 return;
-            }
 
             Microsoft.Win32.RegistryKey regKey = Crypto.AppHost.RkSetting;
             // The subkey is deleted and recreated so that entries from a longer earlier list do
@@ -277,9 +277,6 @@ namespace ExtenderControls
                 j++;
             }
             regKey.Close();
-
-			// Stop trimming the list
-            Crypto.AppHost.Preferences.SettingsSaved -= new Crypto.SettingsSavedHandler(TrimRecentItems);
 		}
         #endregion
 
