@@ -194,12 +194,14 @@ namespace ExtenderControls
 
         public void SetAddRecentMenu(ToolStripMenuItem mi, bool value)
         {
-            // Only one menu is tracked; setting another replaces the previous one, and the value
-            // argument is ignored.
-            recentMenu=mi;
+            // Only one menu is tracked; setting another replaces the previous one, and setting
+            // the tracked one to false leaves none. False for any other menu changes nothing.
+            if (!value && recentMenu != mi)
+                return;
+            recentMenu = value ? mi : null;
 
             if(!DesignMode ) {
-                mi.DropDown=mruContextMenu;
+                mi.DropDown = value ? mruContextMenu : new ToolStripDropDownMenu();
             }
         }
 
