@@ -7,7 +7,7 @@ using System.Resources;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using A;
+using Framework;
 using CharacterCodes;
 using Crypto;
 using ExtenderControls;

@@ -23,12 +23,12 @@ namespace Crypto {
       SaveEnabled = true;
     }
 
-    protected virtual void ReadFrom(c.StreamSource source) {
+    protected virtual void ReadFrom(Framework.StreamSource source) {
       Mode = source.ReadInt32();
     }
 
-    protected virtual void WriteTo(d.SettingsSnapshot snapshot) {
-      d.SettingsSnapshot.A(snapshot, Mode);
+    protected virtual void WriteTo(Framework.SettingsSnapshot snapshot) {
+      Framework.SettingsSnapshot.A(snapshot, Mode);
     }
 
     public void Reload() {
@@ -37,14 +37,14 @@ namespace Crypto {
       if (stored == null) {
         return;
       }
-      c.StreamSource source = new c.StreamSource(stored);
+      Framework.StreamSource source = new Framework.StreamSource(stored);
       if (source.ReadInt32() == b) {
         ReadFrom(source);
       }
     }
 
     public void Save() {
-      d.SettingsSnapshot snapshot = d.SettingsSnapshot.A(new d.SettingsSnapshot(), b);
+      Framework.SettingsSnapshot snapshot = Framework.SettingsSnapshot.A(new Framework.SettingsSnapshot(), b);
       WriteTo(snapshot);
       AppHost.RkSetting.SetValue("Settings", snapshot.ToArray(),
         RegistryValueKind.Binary);

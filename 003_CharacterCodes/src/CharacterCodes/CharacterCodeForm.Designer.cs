@@ -1,7 +1,7 @@
 namespace CharacterCodes {
 	using System;
 	using System.Windows.Forms;
-	public class CharacterCodeForm : A.BaseForm {
+	public class CharacterCodeForm : Framework.BaseForm {
 		#region Private members
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MenuStrip menuStrip1;

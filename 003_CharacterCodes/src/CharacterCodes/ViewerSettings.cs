@@ -12,11 +12,11 @@ namespace CharacterCodes {
 			base.ResetDefaults();
 		}
 
-		protected override void ReadFrom(global::c.StreamSource style) {
+		protected override void ReadFrom(global::Framework.StreamSource style) {
 			base.ReadFrom(style);
 		}
 
-		protected override void WriteTo(global::d.SettingsSnapshot theme) {
+		protected override void WriteTo(global::Framework.SettingsSnapshot theme) {
 			base.WriteTo(theme);
 		}
 

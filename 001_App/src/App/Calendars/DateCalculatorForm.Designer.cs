@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace App.Calendars;
 
-public class DateCalculatorForm : A.BaseForm
+public class DateCalculatorForm : Framework.BaseForm
 {
     private IContainer components;
     private GroupBox optionsGroupBox;

@@ -28,7 +28,7 @@ public class OffsetSettings : Crypto.AppSettings
         DayOffset = 1;
     }
 
-    protected override void ReadFrom(c.StreamSource archivo)
+    protected override void ReadFrom(Framework.StreamSource archivo)
     {
         base.ReadFrom(archivo);
         // Reads the day offset right after the base fields, so it must stay in the same order as
@@ -36,9 +36,9 @@ public class OffsetSettings : Crypto.AppSettings
         DayOffset = archivo.ReadInt32();
     }
 
-    protected override void WriteTo(d.SettingsSnapshot comandos)
+    protected override void WriteTo(Framework.SettingsSnapshot comandos)
     {
         base.WriteTo(comandos);
-        comandos = d.SettingsSnapshot.A(comandos, DayOffset);
+        comandos = Framework.SettingsSnapshot.A(comandos, DayOffset);
     }
 }

@@ -7,7 +7,7 @@ using Crypto;
 using ExtenderControls;
 using LicenseRegistration;
 
-namespace A {
+namespace Framework {
   /// <summary>
   /// The programs' main window: settings, display modes, font, the usage, licence and about
   /// dialogs, and the recent documents list.

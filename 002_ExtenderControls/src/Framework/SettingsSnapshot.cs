@@ -1,6 +1,6 @@
 using System.IO;
 
-namespace d {
+namespace Framework {
   /// <summary>
   /// Collects, in order, the values of the settings to be stored.
   /// </summary>

@@ -1,6 +1,6 @@
 using System.IO;
 
-namespace c {
+namespace Framework {
   /// <summary>
   /// Reads back, in order, the values that a SettingsSnapshot stored.
   /// </summary>
