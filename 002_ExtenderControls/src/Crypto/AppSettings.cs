@@ -1,5 +1,7 @@
 using Microsoft.Win32;
 
+using Framework;
+
 namespace Crypto {
   public delegate void SettingsSavedHandler();
 
@@ -7,7 +9,7 @@ namespace Crypto {
     /// <summary>
     /// The layout version of the stored settings; a stored value of another version is ignored.
     /// </summary>
-    protected int b;
+    protected int version;
 
     public int Mode { get; set; }
     public int MaxRecentFiles { get; set; }
@@ -23,12 +25,12 @@ namespace Crypto {
       SaveEnabled = true;
     }
 
-    protected virtual void ReadFrom(Framework.StreamSource source) {
+    protected virtual void ReadFrom(StreamSource source) {
       Mode = source.ReadInt32();
     }
 
-    protected virtual void WriteTo(Framework.SettingsSnapshot snapshot) {
-      Framework.SettingsSnapshot.A(snapshot, Mode);
+    protected virtual void WriteTo(SettingsSnapshot snapshot) {
+      SettingsSnapshot.Append(snapshot, Mode);
     }
 
     public void Reload() {
@@ -37,14 +39,14 @@ namespace Crypto {
       if (stored == null) {
         return;
       }
-      Framework.StreamSource source = new Framework.StreamSource(stored);
-      if (source.ReadInt32() == b) {
+      StreamSource source = new StreamSource(stored);
+      if (source.ReadInt32() == version) {
         ReadFrom(source);
       }
     }
 
     public void Save() {
-      Framework.SettingsSnapshot snapshot = Framework.SettingsSnapshot.A(new Framework.SettingsSnapshot(), b);
+      SettingsSnapshot snapshot = SettingsSnapshot.Append(new SettingsSnapshot(), version);
       WriteTo(snapshot);
       AppHost.RkSetting.SetValue("Settings", snapshot.ToArray(),
         RegistryValueKind.Binary);

@@ -7,7 +7,7 @@ namespace Framework {
   public class SettingsSnapshot {
     private readonly MemoryStream stream = new MemoryStream();
 
-    public static SettingsSnapshot A(SettingsSnapshot snapshot, int value) {
+    public static SettingsSnapshot Append(SettingsSnapshot snapshot, int value) {
       new BinaryWriter(snapshot.stream).Write(value);
       return snapshot;
     }

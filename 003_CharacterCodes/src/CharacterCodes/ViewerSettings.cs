@@ -2,7 +2,7 @@ namespace CharacterCodes {
 	public class ViewerSettings : Crypto.AppSettings {
 
 		public ViewerSettings() {
-			this.b = 2;
+			this.version = 2;
 		}
 
 		/// <summary>
@@ -12,12 +12,12 @@ namespace CharacterCodes {
 			base.ResetDefaults();
 		}
 
-		protected override void ReadFrom(global::Framework.StreamSource style) {
-			base.ReadFrom(style);
+		protected override void ReadFrom(global::Framework.StreamSource source) {
+			base.ReadFrom(source);
 		}
 
-		protected override void WriteTo(global::Framework.SettingsSnapshot theme) {
-			base.WriteTo(theme);
+		protected override void WriteTo(global::Framework.SettingsSnapshot snapshot) {
+			base.WriteTo(snapshot);
 		}
 
 	}

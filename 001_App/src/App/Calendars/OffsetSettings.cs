@@ -18,7 +18,7 @@ public class OffsetSettings : Crypto.AppSettings
 
     public OffsetSettings()
     {
-        base.b = 2;
+        base.version = 2;
     }
 
     public override void ResetDefaults()
@@ -28,17 +28,17 @@ public class OffsetSettings : Crypto.AppSettings
         DayOffset = 1;
     }
 
-    protected override void ReadFrom(Framework.StreamSource archivo)
+    protected override void ReadFrom(Framework.StreamSource source)
     {
-        base.ReadFrom(archivo);
+        base.ReadFrom(source);
         // Reads the day offset right after the base fields, so it must stay in the same order as
         // WriteTo appends it.
-        DayOffset = archivo.ReadInt32();
+        DayOffset = source.ReadInt32();
     }
 
-    protected override void WriteTo(Framework.SettingsSnapshot comandos)
+    protected override void WriteTo(Framework.SettingsSnapshot snapshot)
     {
-        base.WriteTo(comandos);
-        comandos = Framework.SettingsSnapshot.A(comandos, DayOffset);
+        base.WriteTo(snapshot);
+        Framework.SettingsSnapshot.Append(snapshot, DayOffset);
     }
 }
