@@ -444,17 +444,17 @@ namespace Tests
             {
                 TextBox box = new TextBox();
                 window.Controls.Add(box);
-                window.B(new ToolStripMenuItem { Name = "baseRecent" });
+                window.SetRecentMenu(new ToolStripMenuItem { Name = "baseRecent" });
                 window.Show();
-                Reach.Call(window, "F", window, EventArgs.Empty);
+                Reach.Call(window, "BlackMode_Click", window, EventArgs.Empty);
                 Assert.Equal(Color.Black, box.BackColor);
                 Assert.Equal(Color.White, box.ForeColor);
-                Reach.Call(window, "e", window, EventArgs.Empty);
+                Reach.Call(window, "NormalMode_Click", window, EventArgs.Empty);
                 Assert.Equal(SystemColors.Window, box.BackColor);
-                Reach.Call(window, "f", window, EventArgs.Empty);
+                Reach.Call(window, "BlindMode_Click", window, EventArgs.Empty);
                 Assert.Equal(Color.Yellow, window.BackColor);
                 Assert.Equal(Color.Black, box.ForeColor);
-                Reach.Call(window, "E", window, EventArgs.Empty);
+                Reach.Call(window, "Exit_Click", window, EventArgs.Empty);
             }
             using (new BaseForm(new ViewerSettings()))
             {

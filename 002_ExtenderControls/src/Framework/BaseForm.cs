@@ -26,7 +26,7 @@ namespace Framework {
     /// <summary>
     /// Opens the documents named on the command line, then runs this window.
     /// </summary>
-    public void B() {
+    public void Run() {
       string[] args = Environment.GetCommandLineArgs();
       for (int i = 1; i < args.Length; i++) {
         OpenDocument(args[i]);
@@ -37,7 +37,7 @@ namespace Framework {
     /// <summary>
     /// Puts the recent documents list, kept under the item's Name, on the item.
     /// </summary>
-    public void B(ToolStripMenuItem item) {
+    public void SetRecentMenu(ToolStripMenuItem item) {
       recentFiles = new RecentFilesExtender(parts);
       recentFiles.AddRecentMenu = true;
       recentFiles.SetAddRecentMenu(item, true);
@@ -51,27 +51,27 @@ namespace Framework {
       recentFiles.AddRecentFile(file);
     }
 
-    protected void b(object sender, EventArgs e) {
+    protected void Reload_Click(object sender, EventArgs e) {
       ApplyMode(this);
     }
 
-    protected void E(object sender, EventArgs e) {
+    protected void Exit_Click(object sender, EventArgs e) {
       Close();
     }
 
-    protected void e(object sender, EventArgs e) {
+    protected void NormalMode_Click(object sender, EventArgs e) {
       SetMode(0);
     }
 
-    protected void F(object sender, EventArgs e) {
+    protected void BlackMode_Click(object sender, EventArgs e) {
       SetMode(1);
     }
 
-    protected void f(object sender, EventArgs e) {
+    protected void BlindMode_Click(object sender, EventArgs e) {
       SetMode(2);
     }
 
-    protected void C(object sender, EventArgs e) {
+    protected void Font_Click(object sender, EventArgs e) {
       using (FontDialog dialog = new FontDialog()) {
         dialog.Font = Font;
         if (dialog.ShowDialog(this) == DialogResult.OK) {
@@ -80,19 +80,19 @@ namespace Framework {
       }
     }
 
-    protected void c(object sender, EventArgs e) {
+    protected void Usage_Click(object sender, EventArgs e) {
       using (UsageForm usage = new UsageForm(this, true)) {
         usage.ShowDialog(this);
       }
     }
 
-    protected void D(object sender, EventArgs e) {
+    protected void License_Click(object sender, EventArgs e) {
       using (LicenseForm license = new LicenseForm(this, true)) {
         license.ShowDialog(this);
       }
     }
 
-    protected void d(object sender, EventArgs e) {
+    protected void About_Click(object sender, EventArgs e) {
       AssemblyCopyrightAttribute copyright = (AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(
         GetType().Assembly, typeof(AssemblyCopyrightAttribute));
       MessageBox.Show(this, Application.ProductName + Environment.NewLine + "Version " +

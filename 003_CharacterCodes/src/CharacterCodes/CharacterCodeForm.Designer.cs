@@ -269,16 +269,16 @@ namespace CharacterCodes {
 			_ = Crypto.AppHost.Preferences;
 		}
 		private void ConnectEvents() {
-			fileReloadMenuItem.Click += base.b;
-			fileExitMenuItem.Click += base.E;
-			modeNormalMenuItem.Click += base.e;
-			modeBlackMenuItem.Click += base.F;
-			modeBlindMenuItem.Click += base.f;
-			fontSelectMenuItem.Click += base.C;
-			helpUsageMenuItem.Click += base.c;
-			helpLicenseMenuItem.Click += base.D;
-			helpAboutMenuItem.Click += base.d;
-			base.B(this.fontSpecMenuItem);
+			fileReloadMenuItem.Click += base.Reload_Click;
+			fileExitMenuItem.Click += base.Exit_Click;
+			modeNormalMenuItem.Click += base.NormalMode_Click;
+			modeBlackMenuItem.Click += base.BlackMode_Click;
+			modeBlindMenuItem.Click += base.BlindMode_Click;
+			fontSelectMenuItem.Click += base.Font_Click;
+			helpUsageMenuItem.Click += base.Usage_Click;
+			helpLicenseMenuItem.Click += base.License_Click;
+			helpAboutMenuItem.Click += base.About_Click;
+			base.SetRecentMenu(this.fontSpecMenuItem);
 		}
 		#endregion
 
@@ -287,7 +287,7 @@ namespace CharacterCodes {
 		private static void Main() {
 			Application.EnableVisualStyles();
 			CharacterCodeForm thisForm = new CharacterCodeForm();
-			thisForm.B();
+			thisForm.Run();
 		}
 		#endregion
 

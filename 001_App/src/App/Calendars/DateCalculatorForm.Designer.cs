@@ -312,16 +312,16 @@ public class DateCalculatorForm : Framework.BaseForm
 
     private void WireMenuHandlers()
     {
-        commandItem1.Click += base.b;
-        commandItem2.Click += base.E;
-        commandItem3.Click += base.e;
-        commandItem4.Click += base.F;
-        commandItem5.Click += base.f;
-        commandItem6.Click += base.C;
-        commandItem7.Click += base.c;
-        commandItem8.Click += base.D;
-        commandItem9.Click += base.d;
-        base.B(listMenuItem);
+        commandItem1.Click += base.Reload_Click;
+        commandItem2.Click += base.Exit_Click;
+        commandItem3.Click += base.NormalMode_Click;
+        commandItem4.Click += base.BlackMode_Click;
+        commandItem5.Click += base.BlindMode_Click;
+        commandItem6.Click += base.Font_Click;
+        commandItem7.Click += base.Usage_Click;
+        commandItem8.Click += base.License_Click;
+        commandItem9.Click += base.About_Click;
+        base.SetRecentMenu(listMenuItem);
     }
 
     [STAThread]
@@ -329,7 +329,7 @@ public class DateCalculatorForm : Framework.BaseForm
     {
         Application.EnableVisualStyles();
         DateCalculatorForm form = new DateCalculatorForm();
-        form.B();
+        form.Run();
     }
 
     private void DateRangeChanged(object sender, DateRangeEventArgs e)
