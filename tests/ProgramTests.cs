@@ -49,10 +49,10 @@ namespace Tests
         {
             Part<NumericUpDown>(form, "daysUpDown").Value = 10;
             Start.SetDate(new DateTime(2024, 1, 1));
-            Part<Button>(form, "firstButton").PerformClick();
+            Part<Button>(form, "shiftEndButton").PerformClick();
             Assert.Equal(new DateTime(2024, 1, 11), End.SelectionStart);
             End.SetDate(new DateTime(2024, 6, 30));
-            Part<Button>(form, "secondButton").PerformClick();
+            Part<Button>(form, "shiftStartButton").PerformClick();
             Assert.Equal(new DateTime(2024, 6, 20), Start.SelectionStart);
             Assert.Equal("10", Part<TextBox>(form, "differenceTextBox").Text);
         }
@@ -63,12 +63,12 @@ namespace Tests
             Part<NumericUpDown>(form, "daysUpDown").Value = 5;
             End.SetDate(new DateTime(2024, 1, 1));
             Start.SetDate(End.MaxDate.AddDays(-1));
-            Part<Button>(form, "firstButton").PerformClick();
+            Part<Button>(form, "shiftEndButton").PerformClick();
             Assert.Equal(new DateTime(2024, 1, 1), End.SelectionStart);
 
             Start.SetDate(new DateTime(2024, 1, 1));
             End.SetDate(Start.MinDate.AddDays(1));
-            Part<Button>(form, "secondButton").PerformClick();
+            Part<Button>(form, "shiftStartButton").PerformClick();
             Assert.Equal(new DateTime(2024, 1, 1), Start.SelectionStart);
         }
 

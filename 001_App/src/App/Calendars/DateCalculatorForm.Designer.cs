@@ -8,34 +8,34 @@ public class DateCalculatorForm : Framework.BaseForm
 {
     private IContainer components;
     private GroupBox optionsGroupBox;
-    private Button firstButton;
-    private Button secondButton;
-    private Label firstLabel;
+    private Button shiftEndButton;
+    private Button shiftStartButton;
+    private Label offsetLabel;
     private NumericUpDown daysUpDown;
-    private Label secondLabel;
+    private Label daysLabel;
     private MonthCalendar endCalendar;
     private MonthCalendar startCalendar;
-    private Label thirdLabel;
-    private Label fourthLabel;
-    private Label fifthLabel;
+    private Label startLabel;
+    private Label endLabel;
+    private Label differenceLabel;
     private TextBox differenceTextBox;
     private MenuStrip mainMenuStrip;
-    private ToolStripMenuItem menuGroup1;
-    private ToolStripMenuItem commandItem1;
-    private ToolStripMenuItem menuGroup2;
-    private ToolStripMenuItem commandItem2;
-    private ToolStripMenuItem commandItem3;
-    private ToolStripMenuItem commandItem4;
+    private ToolStripMenuItem fileMenuItem;
+    private ToolStripMenuItem reloadMenuItem;
+    private ToolStripMenuItem viewMenuItem;
+    private ToolStripMenuItem exitMenuItem;
+    private ToolStripMenuItem normalMenuItem;
+    private ToolStripMenuItem blackMenuItem;
     private ToolStripSeparator separator1;
-    private ToolStripMenuItem commandItem5;
-    private ToolStripMenuItem menuGroup3;
-    private ToolStripMenuItem commandItem6;
-    private ToolStripMenuItem commandItem7;
+    private ToolStripMenuItem blindMenuItem;
+    private ToolStripMenuItem helpMenuItem;
+    private ToolStripMenuItem fontMenuItem;
+    private ToolStripMenuItem usageMenuItem;
     private ToolStripSeparator separator2;
     private ToolStripMenuItem listMenuItem;
     private ToolStripSeparator separator3;
-    private ToolStripMenuItem commandItem8;
-    private ToolStripMenuItem commandItem9;
+    private ToolStripMenuItem licenseMenuItem;
+    private ToolStripMenuItem aboutMenuItem;
     private TableLayoutPanel mainTableLayout;
     private Panel firstPanel;
     private Panel secondPanel;
@@ -58,33 +58,33 @@ public class DateCalculatorForm : Framework.BaseForm
     {
         components = new Container();
         mainMenuStrip = new MenuStrip();
-        menuGroup1 = new ToolStripMenuItem();
-        commandItem1 = new ToolStripMenuItem();
+        fileMenuItem = new ToolStripMenuItem();
+        reloadMenuItem = new ToolStripMenuItem();
         separator1 = new ToolStripSeparator();
         listMenuItem = new ToolStripMenuItem();
         separator2 = new ToolStripSeparator();
-        commandItem2 = new ToolStripMenuItem();
-        menuGroup2 = new ToolStripMenuItem();
-        commandItem3 = new ToolStripMenuItem();
-        commandItem4 = new ToolStripMenuItem();
-        commandItem5 = new ToolStripMenuItem();
+        exitMenuItem = new ToolStripMenuItem();
+        viewMenuItem = new ToolStripMenuItem();
+        normalMenuItem = new ToolStripMenuItem();
+        blackMenuItem = new ToolStripMenuItem();
+        blindMenuItem = new ToolStripMenuItem();
         separator3 = new ToolStripSeparator();
-        commandItem6 = new ToolStripMenuItem();
-        menuGroup3 = new ToolStripMenuItem();
-        commandItem7 = new ToolStripMenuItem();
-        commandItem8 = new ToolStripMenuItem();
-        commandItem9 = new ToolStripMenuItem();
-        thirdLabel = new Label();
+        fontMenuItem = new ToolStripMenuItem();
+        helpMenuItem = new ToolStripMenuItem();
+        usageMenuItem = new ToolStripMenuItem();
+        licenseMenuItem = new ToolStripMenuItem();
+        aboutMenuItem = new ToolStripMenuItem();
+        startLabel = new Label();
         startCalendar = new MonthCalendar();
-        fourthLabel = new Label();
+        endLabel = new Label();
         endCalendar = new MonthCalendar();
         optionsGroupBox = new GroupBox();
-        firstLabel = new Label();
+        offsetLabel = new Label();
         daysUpDown = new NumericUpDown();
-        secondLabel = new Label();
-        firstButton = new Button();
-        secondButton = new Button();
-        fifthLabel = new Label();
+        daysLabel = new Label();
+        shiftEndButton = new Button();
+        shiftStartButton = new Button();
+        differenceLabel = new Label();
         differenceTextBox = new TextBox();
         mainMenuStrip.SuspendLayout();
         optionsGroupBox.SuspendLayout();
@@ -93,87 +93,87 @@ public class DateCalculatorForm : Framework.BaseForm
         // 
         // mainMenuStrip
         // 
-        mainMenuStrip.Items.AddRange(new ToolStripItem[] { menuGroup1, menuGroup2, menuGroup3 });
+        mainMenuStrip.Items.AddRange(new ToolStripItem[] { fileMenuItem, viewMenuItem, helpMenuItem });
         mainMenuStrip.Location = new System.Drawing.Point(0, 0);
         mainMenuStrip.Name = "mainMenuStrip";
         mainMenuStrip.Size = new System.Drawing.Size(424, 24);
         mainMenuStrip.TabIndex = 0;
         // 
-        // menuGroup1
+        // fileMenuItem
         // 
-        menuGroup1.DropDownItems.AddRange(new ToolStripItem[] { commandItem1, separator1, listMenuItem, separator2, commandItem2 });
-        menuGroup1.Name = "menuGroup1";
-        menuGroup1.Text = "&File";
+        fileMenuItem.DropDownItems.AddRange(new ToolStripItem[] { reloadMenuItem, separator1, listMenuItem, separator2, exitMenuItem });
+        fileMenuItem.Name = "fileMenuItem";
+        fileMenuItem.Text = "&File";
         // 
-        // commandItem1
+        // reloadMenuItem
         // 
-        commandItem1.Name = "commandItem1";
-        commandItem1.Text = "&Reload";
-        commandItem1.Click += new EventHandler(OnSettingsCommand);
+        reloadMenuItem.Name = "reloadMenuItem";
+        reloadMenuItem.Text = "&Reload";
+        reloadMenuItem.Click += new EventHandler(ReloadSettings);
         // 
         // listMenuItem
         // 
         listMenuItem.Name = "listMenuItem";
         listMenuItem.Text = "Recent &Documents";
         // 
-        // commandItem2
+        // exitMenuItem
         // 
-        commandItem2.Name = "commandItem2";
-        commandItem2.Text = "E&xit";
+        exitMenuItem.Name = "exitMenuItem";
+        exitMenuItem.Text = "E&xit";
         // 
-        // menuGroup2
+        // viewMenuItem
         // 
-        menuGroup2.DropDownItems.AddRange(new ToolStripItem[] { commandItem3, commandItem4, commandItem5, separator3, commandItem6 });
-        menuGroup2.Name = "menuGroup2";
-        menuGroup2.Text = "&View";
+        viewMenuItem.DropDownItems.AddRange(new ToolStripItem[] { normalMenuItem, blackMenuItem, blindMenuItem, separator3, fontMenuItem });
+        viewMenuItem.Name = "viewMenuItem";
+        viewMenuItem.Text = "&View";
         // 
-        // commandItem3
+        // normalMenuItem
         // 
-        commandItem3.Name = "commandItem3";
-        commandItem3.Text = "&Normal";
+        normalMenuItem.Name = "normalMenuItem";
+        normalMenuItem.Text = "&Normal";
         // 
-        // commandItem4
+        // blackMenuItem
         // 
-        commandItem4.Name = "commandItem4";
-        commandItem4.Text = "&Black";
+        blackMenuItem.Name = "blackMenuItem";
+        blackMenuItem.Text = "&Black";
         // 
-        // commandItem5
+        // blindMenuItem
         // 
-        commandItem5.Name = "commandItem5";
-        commandItem5.Text = "B&lind";
+        blindMenuItem.Name = "blindMenuItem";
+        blindMenuItem.Text = "B&lind";
         // 
-        // commandItem6
+        // fontMenuItem
         // 
-        commandItem6.Name = "commandItem6";
-        commandItem6.Text = "&Font...";
+        fontMenuItem.Name = "fontMenuItem";
+        fontMenuItem.Text = "&Font...";
         // 
-        // menuGroup3
+        // helpMenuItem
         // 
-        menuGroup3.DropDownItems.AddRange(new ToolStripItem[] { commandItem7, commandItem8, commandItem9 });
-        menuGroup3.Name = "menuGroup3";
-        menuGroup3.Text = "&Help";
+        helpMenuItem.DropDownItems.AddRange(new ToolStripItem[] { usageMenuItem, licenseMenuItem, aboutMenuItem });
+        helpMenuItem.Name = "helpMenuItem";
+        helpMenuItem.Text = "&Help";
         // 
-        // commandItem7
+        // usageMenuItem
         // 
-        commandItem7.Name = "commandItem7";
-        commandItem7.Text = "&Usage";
+        usageMenuItem.Name = "usageMenuItem";
+        usageMenuItem.Text = "&Usage";
         // 
-        // commandItem8
+        // licenseMenuItem
         // 
-        commandItem8.Name = "commandItem8";
-        commandItem8.Text = "&License";
+        licenseMenuItem.Name = "licenseMenuItem";
+        licenseMenuItem.Text = "&License";
         // 
-        // commandItem9
+        // aboutMenuItem
         // 
-        commandItem9.Name = "commandItem9";
-        commandItem9.Text = "&About";
+        aboutMenuItem.Name = "aboutMenuItem";
+        aboutMenuItem.Text = "&About";
         // 
-        // thirdLabel
+        // startLabel
         // 
-        thirdLabel.AutoSize = true;
-        thirdLabel.Location = new System.Drawing.Point(12, 32);
-        thirdLabel.Name = "thirdLabel";
-        thirdLabel.Text = "&Start date";
+        startLabel.AutoSize = true;
+        startLabel.Location = new System.Drawing.Point(12, 32);
+        startLabel.Name = "startLabel";
+        startLabel.Text = "&Start date";
         // 
         // startCalendar
         // 
@@ -183,12 +183,12 @@ public class DateCalculatorForm : Framework.BaseForm
         startCalendar.TabIndex = 1;
         startCalendar.DateChanged += new DateRangeEventHandler(DateRangeChanged);
         // 
-        // fourthLabel
+        // endLabel
         // 
-        fourthLabel.AutoSize = true;
-        fourthLabel.Location = new System.Drawing.Point(220, 32);
-        fourthLabel.Name = "fourthLabel";
-        fourthLabel.Text = "&End date";
+        endLabel.AutoSize = true;
+        endLabel.Location = new System.Drawing.Point(220, 32);
+        endLabel.Name = "endLabel";
+        endLabel.Text = "&End date";
         // 
         // endCalendar
         // 
@@ -200,11 +200,11 @@ public class DateCalculatorForm : Framework.BaseForm
         // 
         // optionsGroupBox
         // 
-        optionsGroupBox.Controls.Add(firstLabel);
+        optionsGroupBox.Controls.Add(offsetLabel);
         optionsGroupBox.Controls.Add(daysUpDown);
-        optionsGroupBox.Controls.Add(secondLabel);
-        optionsGroupBox.Controls.Add(firstButton);
-        optionsGroupBox.Controls.Add(secondButton);
+        optionsGroupBox.Controls.Add(daysLabel);
+        optionsGroupBox.Controls.Add(shiftEndButton);
+        optionsGroupBox.Controls.Add(shiftStartButton);
         optionsGroupBox.Location = new System.Drawing.Point(12, 230);
         optionsGroupBox.Name = "optionsGroupBox";
         optionsGroupBox.Size = new System.Drawing.Size(400, 84);
@@ -212,12 +212,12 @@ public class DateCalculatorForm : Framework.BaseForm
         optionsGroupBox.TabStop = false;
         optionsGroupBox.Text = "Shift";
         // 
-        // firstLabel
+        // offsetLabel
         // 
-        firstLabel.AutoSize = true;
-        firstLabel.Location = new System.Drawing.Point(10, 24);
-        firstLabel.Name = "firstLabel";
-        firstLabel.Text = "&Offset:";
+        offsetLabel.AutoSize = true;
+        offsetLabel.Location = new System.Drawing.Point(10, 24);
+        offsetLabel.Name = "offsetLabel";
+        offsetLabel.Text = "&Offset:";
         // 
         // daysUpDown
         // 
@@ -227,37 +227,37 @@ public class DateCalculatorForm : Framework.BaseForm
         daysUpDown.Size = new System.Drawing.Size(80, 20);
         daysUpDown.TabIndex = 0;
         // 
-        // secondLabel
+        // daysLabel
         // 
-        secondLabel.AutoSize = true;
-        secondLabel.Location = new System.Drawing.Point(156, 24);
-        secondLabel.Name = "secondLabel";
-        secondLabel.Text = "days";
+        daysLabel.AutoSize = true;
+        daysLabel.Location = new System.Drawing.Point(156, 24);
+        daysLabel.Name = "daysLabel";
+        daysLabel.Text = "days";
         // 
-        // firstButton
+        // shiftEndButton
         // 
-        firstButton.Location = new System.Drawing.Point(10, 50);
-        firstButton.Name = "firstButton";
-        firstButton.Size = new System.Drawing.Size(185, 24);
-        firstButton.TabIndex = 1;
-        firstButton.Text = "End = start &+ offset";
-        firstButton.Click += new EventHandler(ShiftEndDate);
+        shiftEndButton.Location = new System.Drawing.Point(10, 50);
+        shiftEndButton.Name = "shiftEndButton";
+        shiftEndButton.Size = new System.Drawing.Size(185, 24);
+        shiftEndButton.TabIndex = 1;
+        shiftEndButton.Text = "End = start &+ offset";
+        shiftEndButton.Click += new EventHandler(ShiftEndDate);
         // 
-        // secondButton
+        // shiftStartButton
         // 
-        secondButton.Location = new System.Drawing.Point(205, 50);
-        secondButton.Name = "secondButton";
-        secondButton.Size = new System.Drawing.Size(185, 24);
-        secondButton.TabIndex = 2;
-        secondButton.Text = "Start = end &- offset";
-        secondButton.Click += new EventHandler(ShiftStartDate);
+        shiftStartButton.Location = new System.Drawing.Point(205, 50);
+        shiftStartButton.Name = "shiftStartButton";
+        shiftStartButton.Size = new System.Drawing.Size(185, 24);
+        shiftStartButton.TabIndex = 2;
+        shiftStartButton.Text = "Start = end &- offset";
+        shiftStartButton.Click += new EventHandler(ShiftStartDate);
         // 
-        // fifthLabel
+        // differenceLabel
         // 
-        fifthLabel.AutoSize = true;
-        fifthLabel.Location = new System.Drawing.Point(12, 327);
-        fifthLabel.Name = "fifthLabel";
-        fifthLabel.Text = "Difference in days:";
+        differenceLabel.AutoSize = true;
+        differenceLabel.Location = new System.Drawing.Point(12, 327);
+        differenceLabel.Name = "differenceLabel";
+        differenceLabel.Text = "Difference in days:";
         // 
         // differenceTextBox
         // 
@@ -272,12 +272,12 @@ public class DateCalculatorForm : Framework.BaseForm
         // 
         ClientSize = new System.Drawing.Size(424, 356);
         Controls.Add(mainMenuStrip);
-        Controls.Add(thirdLabel);
+        Controls.Add(startLabel);
         Controls.Add(startCalendar);
-        Controls.Add(fourthLabel);
+        Controls.Add(endLabel);
         Controls.Add(endCalendar);
         Controls.Add(optionsGroupBox);
-        Controls.Add(fifthLabel);
+        Controls.Add(differenceLabel);
         Controls.Add(differenceTextBox);
         FormBorderStyle = FormBorderStyle.FixedSingle;
         MainMenuStrip = mainMenuStrip;
@@ -293,34 +293,34 @@ public class DateCalculatorForm : Framework.BaseForm
         PerformLayout();
     }
 
-    public override void OpenDocument(string estiloTemaTotal)
+    public override void OpenDocument(string file)
     {
-        base.OpenDocument(estiloTemaTotal);
+        base.OpenDocument(file);
         Activate();
     }
 
-    private void OnSettingsCommand(object sender, EventArgs e)
+    private void ReloadSettings(object sender, EventArgs e)
     {
         Crypto.AppHost.Preferences.Reload();
     }
 
     private void StoreDayOffset()
     {
-        OffsetSettings c2 = Crypto.AppHost.Preferences as OffsetSettings;
-        c2.DayOffset = (int)daysUpDown.Value;
+        OffsetSettings settings = Crypto.AppHost.Preferences as OffsetSettings;
+        settings.DayOffset = (int)daysUpDown.Value;
     }
 
     private void WireMenuHandlers()
     {
-        commandItem1.Click += base.Reload_Click;
-        commandItem2.Click += base.Exit_Click;
-        commandItem3.Click += base.NormalMode_Click;
-        commandItem4.Click += base.BlackMode_Click;
-        commandItem5.Click += base.BlindMode_Click;
-        commandItem6.Click += base.Font_Click;
-        commandItem7.Click += base.Usage_Click;
-        commandItem8.Click += base.License_Click;
-        commandItem9.Click += base.About_Click;
+        reloadMenuItem.Click += base.Reload_Click;
+        exitMenuItem.Click += base.Exit_Click;
+        normalMenuItem.Click += base.NormalMode_Click;
+        blackMenuItem.Click += base.BlackMode_Click;
+        blindMenuItem.Click += base.BlindMode_Click;
+        fontMenuItem.Click += base.Font_Click;
+        usageMenuItem.Click += base.Usage_Click;
+        licenseMenuItem.Click += base.License_Click;
+        aboutMenuItem.Click += base.About_Click;
         base.SetRecentMenu(listMenuItem);
     }
 
