@@ -98,12 +98,12 @@ namespace Tests
             using (CharacterCodeForm form = new CharacterCodeForm())
             {
                 form.Show();
-                TextBox code = Reach.Field<TextBox>(form, "codeTextBox");
-                code.Text = "é";
-                Assert.Equal("0233", Reach.Field<TextBox>(form, "charTextBox").Text);
+                TextBox character = Reach.Field<TextBox>(form, "charTextBox");
+                character.Text = "é";
+                Assert.Equal("0233", Reach.Field<TextBox>(form, "decimalTextBox").Text);
                 Assert.Equal("E9", Reach.Field<TextBox>(form, "hexTextBox").Text);
-                code.Text = "";
-                Assert.Equal("0233", Reach.Field<TextBox>(form, "charTextBox").Text);
+                character.Text = "";
+                Assert.Equal("0233", Reach.Field<TextBox>(form, "decimalTextBox").Text);
                 Assert.Equal("E9", Reach.Field<TextBox>(form, "hexTextBox").Text);
             }
         }
@@ -120,14 +120,14 @@ namespace Tests
             using (CharacterCodeForm form = new CharacterCodeForm())
             {
                 form.Show();
-                TextBox code = Reach.Field<TextBox>(form, "codeTextBox");
-                Assert.Equal(Color.Yellow, code.BackColor);
+                TextBox character = Reach.Field<TextBox>(form, "charTextBox");
+                Assert.Equal(Color.Yellow, character.BackColor);
                 Reach.Field<ToolStripMenuItem>(form, "modeBlackMenuItem").PerformClick();
-                Assert.Equal(Color.Black, code.BackColor);
+                Assert.Equal(Color.Black, character.BackColor);
                 Reach.Field<ToolStripMenuItem>(form, "fileReloadMenuItem").PerformClick();
-                Assert.Equal(Color.Yellow, code.BackColor);
+                Assert.Equal(Color.Yellow, character.BackColor);
                 Reach.Field<ToolStripMenuItem>(form, "modeNormalMenuItem").PerformClick();
-                Assert.Equal(SystemColors.Window, code.BackColor);
+                Assert.Equal(SystemColors.Window, character.BackColor);
             }
         }
 

@@ -24,13 +24,13 @@ namespace CharacterCodes {
 		private System.Windows.Forms.ToolStripSeparator helpToolStripSeparator1;
 		private System.Windows.Forms.ToolStripSeparator fontToolStripSeparator1;
 		private System.Windows.Forms.FontDialog fontDialog;
-		private Label charLabel;
+		private Label decimalLabel;
+		private TextBox decimalTextBox;
 		private TextBox charTextBox;
-		private TextBox codeTextBox;
 		private Label hexLabel;
 		private TextBox hexTextBox;
-		private Label label1;
-		private Panel cursorPanel;
+		private Label charLabel;
+		private Panel mainPanel;
 		#endregion
 
 		#region Constructor
@@ -63,15 +63,15 @@ namespace CharacterCodes {
 			this.helpLicenseMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.helpToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.helpAboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.cursorPanel = new System.Windows.Forms.Panel();
-			this.label1 = new System.Windows.Forms.Label();
-			this.codeTextBox = new System.Windows.Forms.TextBox();
+			this.mainPanel = new System.Windows.Forms.Panel();
 			this.charLabel = new System.Windows.Forms.Label();
 			this.charTextBox = new System.Windows.Forms.TextBox();
+			this.decimalLabel = new System.Windows.Forms.Label();
+			this.decimalTextBox = new System.Windows.Forms.TextBox();
 			this.hexLabel = new System.Windows.Forms.Label();
 			this.hexTextBox = new System.Windows.Forms.TextBox();
 			this.menuStrip1.SuspendLayout();
-			this.cursorPanel.SuspendLayout();
+			this.mainPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// menuStrip1
@@ -175,47 +175,47 @@ namespace CharacterCodes {
 			this.helpAboutMenuItem.Name = "helpAboutMenuItem";
 			this.helpAboutMenuItem.Text = "&About";
 			// 
-			// cursorPanel
+			// mainPanel
 			// 
-			this.cursorPanel.Controls.Add(this.label1);
-			this.cursorPanel.Controls.Add(this.codeTextBox);
-			this.cursorPanel.Controls.Add(this.charLabel);
-			this.cursorPanel.Controls.Add(this.charTextBox);
-			this.cursorPanel.Controls.Add(this.hexLabel);
-			this.cursorPanel.Controls.Add(this.hexTextBox);
-			this.cursorPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.cursorPanel.Name = "cursorPanel";
-			this.cursorPanel.TabIndex = 1;
-			// 
-			// label1
-			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(12, 15);
-			this.label1.Name = "label1";
-			this.label1.Text = "&Character:";
-			// 
-			// codeTextBox
-			// 
-			this.codeTextBox.Location = new System.Drawing.Point(100, 12);
-			this.codeTextBox.Name = "codeTextBox";
-			this.codeTextBox.Size = new System.Drawing.Size(160, 20);
-			this.codeTextBox.TabIndex = 0;
-			this.codeTextBox.TextChanged += new System.EventHandler(this.CodeTextBoxTripleClick);
+			this.mainPanel.Controls.Add(this.charLabel);
+			this.mainPanel.Controls.Add(this.charTextBox);
+			this.mainPanel.Controls.Add(this.decimalLabel);
+			this.mainPanel.Controls.Add(this.decimalTextBox);
+			this.mainPanel.Controls.Add(this.hexLabel);
+			this.mainPanel.Controls.Add(this.hexTextBox);
+			this.mainPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mainPanel.Name = "mainPanel";
+			this.mainPanel.TabIndex = 1;
 			// 
 			// charLabel
 			// 
 			this.charLabel.AutoSize = true;
-			this.charLabel.Location = new System.Drawing.Point(12, 45);
+			this.charLabel.Location = new System.Drawing.Point(12, 15);
 			this.charLabel.Name = "charLabel";
-			this.charLabel.Text = "&Decimal:";
+			this.charLabel.Text = "&Character:";
 			// 
 			// charTextBox
 			// 
-			this.charTextBox.Location = new System.Drawing.Point(100, 42);
+			this.charTextBox.Location = new System.Drawing.Point(100, 12);
 			this.charTextBox.Name = "charTextBox";
-			this.charTextBox.ReadOnly = true;
 			this.charTextBox.Size = new System.Drawing.Size(160, 20);
-			this.charTextBox.TabIndex = 1;
+			this.charTextBox.TabIndex = 0;
+			this.charTextBox.TextChanged += new System.EventHandler(this.charTextBox_TextChanged);
+			// 
+			// decimalLabel
+			// 
+			this.decimalLabel.AutoSize = true;
+			this.decimalLabel.Location = new System.Drawing.Point(12, 45);
+			this.decimalLabel.Name = "decimalLabel";
+			this.decimalLabel.Text = "&Decimal:";
+			// 
+			// decimalTextBox
+			// 
+			this.decimalTextBox.Location = new System.Drawing.Point(100, 42);
+			this.decimalTextBox.Name = "decimalTextBox";
+			this.decimalTextBox.ReadOnly = true;
+			this.decimalTextBox.Size = new System.Drawing.Size(160, 20);
+			this.decimalTextBox.TabIndex = 1;
 			// 
 			// hexLabel
 			// 
@@ -235,7 +235,7 @@ namespace CharacterCodes {
 			// CharacterCodeForm
 			// 
 			this.ClientSize = new System.Drawing.Size(284, 134);
-			this.Controls.Add(this.cursorPanel);
+			this.Controls.Add(this.mainPanel);
 			this.Controls.Add(this.menuStrip1);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.MainMenuStrip = this.menuStrip1;
@@ -244,8 +244,8 @@ namespace CharacterCodes {
 			this.Text = "Character Codes";
 			this.menuStrip1.ResumeLayout(false);
 			this.menuStrip1.PerformLayout();
-			this.cursorPanel.ResumeLayout(false);
-			this.cursorPanel.PerformLayout();
+			this.mainPanel.ResumeLayout(false);
+			this.mainPanel.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
@@ -299,15 +299,15 @@ namespace CharacterCodes {
 		#endregion
 
 		#region Misc. event handlers
-		private void CodeTextBoxTripleClick(object sender, System.EventArgs e) {
-			if (codeTextBox.Text.Length == 0)
+		private void charTextBox_TextChanged(object sender, System.EventArgs e) {
+			if (charTextBox.Text.Length == 0)
 				return;
 
-			int c = codeTextBox.Text[0];
-			charTextBox.Text = c.ToString("0000");
-			hexTextBox.Text = System.String.Format("{0:X}", c);
+			int code = charTextBox.Text[0];
+			decimalTextBox.Text = code.ToString("0000");
+			hexTextBox.Text = System.String.Format("{0:X}", code);
 
-			codeTextBox.SelectAll();
+			charTextBox.SelectAll();
 		}
 		#endregion
 	}
