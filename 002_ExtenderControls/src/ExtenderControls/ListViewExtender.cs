@@ -53,25 +53,24 @@ namespace ExtenderControls
 		{
 			private delegate int CompareFunc(string first, string second);
 
-			private ListViewOptions stb;
-			private SortOrder _SortOrder;
-			private CompareFunc StringCompareA;
-			private CompareFunc StringCompareB;
+			private ListViewOptions options;
+			private SortOrder sortOrder;
+			private CompareFunc primaryCompare;
+			private CompareFunc secondaryCompare;
 
-			public ColumnSorter(ListViewOptions stB, SortOrder SortOrder)
+			public ColumnSorter(ListViewOptions options, SortOrder sortOrder)
 			{
-				stb = stB;
-				_SortOrder = SortOrder;
+				this.options = options;
+				this.sortOrder = sortOrder;
 				// Both comparers are fixed when the sorter is built, so changing ColumnSortTypes
 				// or the sort columns later needs a new ColumnSorter. ColumnSortTypes must cover
 				// both indexes, or the constructor throws.
-				StringCompareA = this.Translate(stb.ColumnSortTypes[stb.PrimarySort]);
-				StringCompareB = this.Translate(stb.ColumnSortTypes[stb.SecondarySort]);
+				primaryCompare = this.Translate(options.ColumnSortTypes[options.PrimarySort]);
+				secondaryCompare = this.Translate(options.ColumnSortTypes[options.SecondarySort]);
 			}
 
-			private CompareFunc Translate(ColumnDataType colType)
+			private CompareFunc Translate(ColumnDataType columnType)
 			{
-				ColumnDataType columnType = colType;
 				switch (columnType)
 				{
 				case ColumnDataType.Integer:
@@ -91,52 +90,52 @@ namespace ExtenderControls
 
 			public int Compare(object x, object y)
 			{
-				if (_SortOrder == SortOrder.None)
+				if (sortOrder == SortOrder.None)
 				{
 					return 0;
 				}
-				ListViewItem listViewItem = x as ListViewItem;
-				ListViewItem listViewItem2 = y as ListViewItem;
+				ListViewItem first = x as ListViewItem;
+				ListViewItem second = y as ListViewItem;
 				// Each item must have at least PrimarySort+1 sub-items, or the SubItems index
 				// throws.
-				int num = StringCompareA(listViewItem.SubItems[stb.PrimarySort].Text, listViewItem2.SubItems[stb.PrimarySort].Text);
-				if (num == 0 && stb.PrimarySort != stb.SecondarySort)
+				int result = primaryCompare(first.SubItems[options.PrimarySort].Text, second.SubItems[options.PrimarySort].Text);
+				if (result == 0 && options.PrimarySort != options.SecondarySort)
 				{
-					num = StringCompareB(listViewItem.SubItems[stb.SecondarySort].Text, listViewItem2.SubItems[stb.SecondarySort].Text);
+					result = secondaryCompare(first.SubItems[options.SecondarySort].Text, second.SubItems[options.SecondarySort].Text);
 				}
 				// When both sort columns tie, column 0 breaks the tie, but only if neither the
 				// primary nor the secondary column is already column 0.
-				if (num == 0 && stb.PrimarySort != 0 && stb.SecondarySort != 0)
+				if (result == 0 && options.PrimarySort != 0 && options.SecondarySort != 0)
 				{
-					num = this.Translate(stb.ColumnSortTypes[0]).Invoke(listViewItem.SubItems[0].Text, listViewItem2.SubItems[0].Text);
+					result = this.Translate(options.ColumnSortTypes[0]).Invoke(first.SubItems[0].Text, second.SubItems[0].Text);
 				}
 				// Any order other than Ascending negates the result; None has already returned 0,
 				// so this only affects Descending.
-				if (_SortOrder != SortOrder.Ascending)
+				if (sortOrder != SortOrder.Ascending)
 				{
-					return -num;
+					return -result;
 				}
-				return num;
+				return result;
 			}
 
 			private int IntegerSort(string first, string second)
 			{
 				// A failed TryParse leaves 0, so non-numeric or empty cells sort level with a real
 				// zero.
-				int num;
-				int.TryParse(first, out num);
-				int num2;
-				int.TryParse(second, out num2);
-				return num.CompareTo(num2);
+				int firstValue;
+				int.TryParse(first, out firstValue);
+				int secondValue;
+				int.TryParse(second, out secondValue);
+				return firstValue.CompareTo(secondValue);
 			}
 
 			private int DoubleSort(string first, string second)
 			{
-				double num;
-				double.TryParse(first, out num);
-				double num2;
-				double.TryParse(second, out num2);
-				return num.CompareTo(num2);
+				double firstValue;
+				double.TryParse(first, out firstValue);
+				double secondValue;
+				double.TryParse(second, out secondValue);
+				return firstValue.CompareTo(secondValue);
 			}
 
 			private int DateSort(string first, string second)
@@ -157,9 +156,9 @@ namespace ExtenderControls
 					{
 						return 1;
 					}
-					DateTime dateTime = DateTime.Parse(first, System.Globalization.CultureInfo.CurrentCulture);
-					DateTime dateTime2 = DateTime.Parse(second, System.Globalization.CultureInfo.CurrentCulture);
-					return dateTime.CompareTo(dateTime2);
+					DateTime firstDate = DateTime.Parse(first, System.Globalization.CultureInfo.CurrentCulture);
+					DateTime secondDate = DateTime.Parse(second, System.Globalization.CultureInfo.CurrentCulture);
+					return firstDate.CompareTo(secondDate);
 				}
 			}
 
@@ -182,11 +181,11 @@ namespace ExtenderControls
 					// Expects "<number> <unit>", split at the last space. For "1.5 KB", the number
 					// is 1.5 and the unit text is "KB"; the value is 1.5 times the unit
 					// multiplier. Text with no space makes Remove(-1) throw.
-					long num = SizeFormat.UnitMultiplier(first.Substring(first.LastIndexOf(" ") + 1));
-					long num2 = SizeFormat.UnitMultiplier(second.Substring(second.LastIndexOf(" ") + 1));
-					double num3 = double.Parse(first.Remove(first.LastIndexOf(" "))) * (double)num;
-					double num4 = double.Parse(second.Remove(second.LastIndexOf(" "))) * (double)num2;
-					return num3.CompareTo(num4);
+					long firstUnit = SizeFormat.UnitMultiplier(first.Substring(first.LastIndexOf(" ") + 1));
+					long secondUnit = SizeFormat.UnitMultiplier(second.Substring(second.LastIndexOf(" ") + 1));
+					double firstSize = double.Parse(first.Remove(first.LastIndexOf(" "))) * firstUnit;
+					double secondSize = double.Parse(second.Remove(second.LastIndexOf(" "))) * secondUnit;
+					return firstSize.CompareTo(secondSize);
 				}
 			}
 		}
@@ -362,17 +361,17 @@ namespace ExtenderControls
 				return;
 			}
 			ListViewOptions options = this.dictBListViewStates[(ListView)sender];
-			string[] array = (string[])e.Data.GetData(DataFormats.FileDrop, false);
-			for (int i = 0; i < array.Length; i++)
+			string[] paths = (string[])e.Data.GetData(DataFormats.FileDrop, false);
+			for (int i = 0; i < paths.Length; i++)
 			{
-				string text = array[i];
+				string path = paths[i];
 				// Each path is checked against the disk: existing directories take the folder
 				// branches, and anything else is treated as a file.
-				if (System.IO.Directory.Exists(text))
+				if (System.IO.Directory.Exists(path))
 				{
 					if ((e.KeyState & 4) != 0 && options.AllowFolderSubEntries)
 					{
-						System.IO.DirectoryInfo directoryInfo = new System.IO.DirectoryInfo(text);
+						System.IO.DirectoryInfo directoryInfo = new System.IO.DirectoryInfo(path);
 						if (options.AllowFileDrop)
 						{
 							// A recursive search of the whole tree. Files are reported before
@@ -393,19 +392,19 @@ namespace ExtenderControls
 							System.IO.DirectoryInfo[] directories = directoryInfo.GetDirectories("*", System.IO.SearchOption.AllDirectories);
 							for (int j = 0; j < directories.Length; j++)
 							{
-								System.IO.DirectoryInfo directoryInfo2 = directories[j];
-								this.directoryFound(sender, directoryInfo2.FullName);
+								System.IO.DirectoryInfo subdirectory = directories[j];
+								this.directoryFound(sender, subdirectory.FullName);
 							}
 						}
 					}
 					else if (options.AllowFolderDrop)
 					{
-						this.directoryFound(sender, text);
+						this.directoryFound(sender, path);
 					}
 				}
 				else if (options.AllowFileDrop)
 				{
-					this.fileFound(sender, text);
+					this.fileFound(sender, path);
 				}
 			}
 		}
@@ -485,19 +484,19 @@ namespace ExtenderControls
 				images.Add("sortdown", TelbeNia.Properties.Resources.SortDown);
 				images.Add("sortup", TelbeNia.Properties.Resources.SortUp);
 			}
-			ContextMenuStrip contextMenuStrip = new ContextMenuStrip();
-			ContextMenuStrip contextMenuStrip2 = new ContextMenuStrip();
+			ContextMenuStrip primaryMenu = new ContextMenuStrip();
+			ContextMenuStrip secondaryMenu = new ContextMenuStrip();
 			foreach (ColumnHeader columnHeader in listView.Columns)
 			{
 				// Each item carries its ColumnHeader in Tag, which the click handlers use to find
 				// the list and the column index.
-				contextMenuStrip.Items.Add(columnHeader.Text, null, this.PrimarySortMenu_Click).Tag = columnHeader;
-				contextMenuStrip2.Items.Add(columnHeader.Text, null, this.SecondarySortMenu_Click).Tag = columnHeader;
+				primaryMenu.Items.Add(columnHeader.Text, null, this.PrimarySortMenu_Click).Tag = columnHeader;
+				secondaryMenu.Items.Add(columnHeader.Text, null, this.SecondarySortMenu_Click).Tag = columnHeader;
 			}
 			// The sort menus are shared by the whole extender, so the most recent ParentChanged
 			// rebuilds the submenus for that list only.
-			mnuPrimarySort.DropDown = contextMenuStrip;
-			mnuSecondarySort.DropDown = contextMenuStrip2;
+			mnuPrimarySort.DropDown = primaryMenu;
+			mnuSecondarySort.DropDown = secondaryMenu;
 			if (listView.ContextMenuStrip == null)
 			{
 				listView.ContextMenuStrip = sortMenu;
@@ -510,8 +509,7 @@ namespace ExtenderControls
 
 		private static void SetSortIcon(ColumnHeader column, SortOrder order)
 		{
-			SortOrder sortOrder = order;
-			switch (sortOrder)
+			switch (order)
 			{
 			case SortOrder.Ascending:
 				column.ImageKey = "sortup";
@@ -563,9 +561,8 @@ namespace ExtenderControls
 			{
 				sortOrder = SortOrder.None;
 			}
-			SortOrder sortOrder2 = sortOrder;
 			// Ascending -> Descending -> None -> Ascending.
-			switch (sortOrder2)
+			switch (sortOrder)
 			{
 			case SortOrder.Ascending:
 				sortOrder = SortOrder.Descending;
@@ -690,31 +687,31 @@ namespace ExtenderControls
 
 		public static void SetItemIconFromPath(ListViewItem item, string path)
 		{
-			ShellItem icon = new ShellItem(path, ShellItemFlags.ShellPointSize | ShellItemFlags.GetExtension);
-			SetItemIcon(item, icon);
+			ShellItem shellItem = new ShellItem(path, ShellItemFlags.ShellPointSize | ShellItemFlags.GetExtension);
+			SetItemIcon(item, shellItem);
 		}
 
 		public static void SetItemIcon(ListViewItem item, ShellItem shellItem)
 		{
-			string text = System.IO.Path.GetExtension(shellItem.GetPath()).ToLowerInvariant();
-			string text2;
+			string extension = System.IO.Path.GetExtension(shellItem.GetPath()).ToLowerInvariant();
+			string key;
 			// These file types can each have their own icon, so the full lowercased path is used
 			// as the image key. Other files share one icon per type name.
-			if (text != null && (text == ".ani" || text == ".exe" || text == ".cur" || text == ".ico" || text == ".lnk"))
+			if (extension != null && (extension == ".ani" || extension == ".exe" || extension == ".cur" || extension == ".ico" || extension == ".lnk"))
 			{
-				text2 = shellItem.GetPath().ToLowerInvariant();
+				key = shellItem.GetPath().ToLowerInvariant();
 			}
 			else
 			{
-				text2 = shellItem.GetTypeName();
+				key = shellItem.GetTypeName();
 			}
 			// The icon is cached under its key, so later items with the same key reuse the image
 			// without asking the shell again.
-			if (!item.ListView.SmallImageList.Images.ContainsKey(text2))
+			if (!item.ListView.SmallImageList.Images.ContainsKey(key))
 			{
-				item.ListView.SmallImageList.Images.Add(text2, shellItem.GetIcon());
+				item.ListView.SmallImageList.Images.Add(key, shellItem.GetIcon());
 			}
-			item.ImageKey = text2;
+			item.ImageKey = key;
 		}
 
 		/// <summary>
@@ -749,7 +746,7 @@ namespace ExtenderControls
 		/// Offers the extender properties for every object; the attributes still limit them to
 		/// ListView.
 		/// </summary>
-		public bool CanExtend(object DesignerObject)
+		public bool CanExtend(object target)
 		{
 			return true;
 		}
