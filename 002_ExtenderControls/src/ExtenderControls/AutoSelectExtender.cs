@@ -159,7 +159,7 @@ namespace ExtenderControls
             TextBoxBase textBoxBase=sender as TextBoxBase;
             if( textBoxBase!=null )
             {
-                if(lastMouseDownObj == null || lastMouseDownObj != (Control)textBoxBase) 
+                if(lastMouseDownObj == null || lastMouseDownObj != textBoxBase) 
                 {
                     lastMouseDownObj=textBoxBase;
                     textBoxBase.SelectAll();
@@ -171,7 +171,7 @@ namespace ExtenderControls
             ComboBox comboBox=sender as ComboBox;
             if( comboBox!=null )
             {
-                if(lastMouseDownObj == null || lastMouseDownObj != (Control)comboBox) 
+                if(lastMouseDownObj == null || lastMouseDownObj != comboBox) 
                 {
                     lastMouseDownObj=comboBox;
                     comboBox.SelectAll();
@@ -181,7 +181,7 @@ namespace ExtenderControls
             }
 
             NumericUpDown numericUpDown=sender as NumericUpDown;
-            if(lastMouseDownObj == null || lastMouseDownObj != (Control)numericUpDown) 
+            if(lastMouseDownObj == null || lastMouseDownObj != numericUpDown) 
             {
                 lastMouseDownObj=numericUpDown;
                 numericUpDown.Select(0,numericUpDown.Text.Length);

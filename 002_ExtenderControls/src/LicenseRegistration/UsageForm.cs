@@ -141,17 +141,17 @@ namespace LicenseRegistration {
       this.ResumeLayout (false);
     }
 
-    public UsageForm (Form _form, bool _framework) : base () {
+    public UsageForm (Form parent, bool loadIcon) : base () {
       InitializeComponent ();
       lblTitle.Text = Application.ProductName;
       lblVersion.Text = string.Format (System.Globalization.CultureInfo.InvariantCulture,
         "v{0}", Application.ProductVersion);
-      if (_framework) {
-        picIcon.Image = _form.Icon.ToBitmap ();
+      if (loadIcon) {
+        picIcon.Image = parent.Icon.ToBitmap ();
       } else {
         picIcon.Image = il32.Images [0];
       }
-      foreach (object attr in _form.GetType ().Assembly.GetCustomAttributes (true)) {
+      foreach (object attr in parent.GetType ().Assembly.GetCustomAttributes (true)) {
         AssemblyCopyrightAttribute cr = attr as AssemblyCopyrightAttribute;
         if (cr != null) {
           lblCopyRight.Text = cr.Copyright;
