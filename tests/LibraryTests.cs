@@ -265,7 +265,7 @@ namespace Tests
         public void RecentFilesMoveToTopTrimAndComeBackAfterASave()
         {
             ToolStripMenuItem menu = new ToolStripMenuItem { Name = "recentTest" };
-            RecentFilesExtender recent = new RecentFilesExtender { AddRecentMenu = true };
+            RecentFilesExtender recent = new RecentFilesExtender { AddRecentFiles = true };
             recent.SetAddRecentMenu(menu, true);
             recent.LoadRecentList();
             Assert.Equal(new[] { "(None)" }, Texts(menu));
@@ -298,7 +298,7 @@ namespace Tests
             recent.AddRecentFile(Path.GetTempPath() + "missing.txt");
             recent.AddRecentFile(TempFolder() + Path.DirectorySeparatorChar);
             Assert.Equal(new[] { "(None)" }, Texts(menu));
-            recent.AddRecentMenu = true;
+            recent.AddRecentFiles = true;
             recent.AddRecentFile(Path.GetTempPath() + "missing.txt");
             Assert.Equal(new[] { "(None)" }, Texts(menu));
         }

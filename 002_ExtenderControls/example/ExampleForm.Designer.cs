@@ -139,7 +139,7 @@ namespace ExtenderExample
             // 
             // recentFilesExtender
             // 
-            this.recentFilesExtender.AddRecentMenu = true;
+            this.recentFilesExtender.AddRecentFiles = true;
             this.recentFilesExtender.RecentItemClicked += new ExtenderControls.PathFoundHandler(this.AddPath);
             // 
             // ExampleForm

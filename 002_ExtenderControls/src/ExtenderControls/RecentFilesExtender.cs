@@ -18,7 +18,7 @@ namespace ExtenderControls
         private ContextMenuStrip mruContextMenu;
         private System.Windows.Forms.ToolStripMenuItem mnuNone;
         /// <summary>
-        /// Backs AddRecentMenu and decides whether file paths are accepted into the list.
+        /// Backs AddRecentFiles and decides whether file paths are accepted into the list.
         /// </summary>
         private bool m_bAddFiles;
         private bool m_bVerifyPaths;
@@ -26,7 +26,7 @@ namespace ExtenderControls
 
         public event PathFoundHandler RecentItemClicked;
 
-        public bool AddRecentMenu
+        public bool AddRecentFiles
         {
             get { return m_bAddFiles; }
             set { m_bAddFiles = value; }
@@ -157,7 +157,7 @@ namespace ExtenderControls
                 return AddRecentFolders
                     && (!VerifyPaths || System.IO.Directory.Exists(strFile));
 
-            return AddRecentMenu
+            return AddRecentFiles
                 && (!VerifyPaths || System.IO.File.Exists(strFile));
         }
 

@@ -39,7 +39,7 @@ namespace Framework {
     /// </summary>
     public void SetRecentMenu(ToolStripMenuItem item) {
       recentFiles = new RecentFilesExtender(parts);
-      recentFiles.AddRecentMenu = true;
+      recentFiles.AddRecentFiles = true;
       recentFiles.SetAddRecentMenu(item, true);
       recentFiles.LoadRecentList();
       recentFiles.RecentItemClicked += delegate (object sender, string path) {
