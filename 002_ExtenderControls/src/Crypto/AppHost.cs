@@ -78,8 +78,7 @@ namespace Crypto {
     }
 
     public static void OpenUrl(TelbeNiaLinks mode) {
-      System.Diagnostics.Process browser = System.Diagnostics.Process.Start(
-        links[(int)mode]);
+      System.Diagnostics.Process.Start(links[(int)mode]);
     }
   }
 }
